@@ -8,9 +8,7 @@ using Microsoft.Practices.CompositeUI.Utility;
 using PELNERIX.Common.DataObjects;
 using PELNERIX.Common.Constants;
 using PELNERIX.AuctionDetailModule.WorkItems;
-using PELNERIX.AuctionDetailModule.CommonUIElements;
 using PELNERIX.CommonControls;
-using PELNERIX.AuctionDetailModule.WorkItems.AuctionDetail;
 using Microsoft.Practices.CompositeUI.Collections;
 using Microsoft.Practices.ObjectBuilder;
 namespace PELNERIX.AuctionDetailModule {

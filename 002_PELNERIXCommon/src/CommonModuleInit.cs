@@ -4,13 +4,11 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Services;
 using Microsoft.Practices.CompositeUI.WinForms;
 using Microsoft.Practices.ObjectBuilder;
-using PELNERIX.Common.ActionItems;
 using PELNERIX.Common.Constants;
-using PELNERIX.Common.Constants.Enums;
+using static PELNERIX.Common.Constants.Enums;
 using PELNERIX.Common.DataObjects;
 using PELNERIX.Common.Helpers;
 using PELNERIX.Common.Services;
-using PELNERIX.Common.Views;
 using System.Net;
 using eBay.Service.Call;
 using eBay.Service.Core.Sdk;
@@ -59,9 +57,9 @@ namespace PELNERIX.Common
 
             LoadApiContext();
 
-            if (ServicePointManager.DefaultConnectionLimit != Properties.Settings.Default.ConnectionLimit)
+            if (ServicePointManager.DefaultConnectionLimit != Settings.Default.ConnectionLimit)
             {
-                ServicePointManager.DefaultConnectionLimit = Properties.Settings.Default.ConnectionLimit;
+                ServicePointManager.DefaultConnectionLimit = Settings.Default.ConnectionLimit;
             }
 
             ProxyServer.ApplyProxyServerSettings();

@@ -2,6 +2,8 @@ using System;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.ObjectBuilder;
 using Microsoft.Practices.CompositeUI.EventBroker;
+using EventBroker = Microsoft.Practices.CompositeUI.EventBroker;
+using Commands = Microsoft.Practices.CompositeUI.Commands;
 using PELNERIX.Common;
 using System.Windows.Forms;
 using System.Net.Mail;
@@ -95,10 +97,10 @@ namespace PELNERIX.MainModule
             // nothing.
             switch (e.Data)
             {
-                case Enums.ListViewTypes.SearchListView :
+                case Enums.ListViewTypes.SearchResults :
                     RootWorkItem.Commands["SelectSearchListColumns"].Execute();
                     break;
-                case Enums.ListViewTypes.WatchListView :
+                case Enums.ListViewTypes.WatchList :
                     RootWorkItem.Commands["SelectWatchListColumns"].Execute();
                     break;
             }            
@@ -131,7 +133,7 @@ namespace PELNERIX.MainModule
                 {
                     tickerWorkItem.Run();
                     RootWorkItem.Services.Get<AlerterService>().RaiseAlert(
-                        new Alert(AlertTypes.StatusBarAlert, "PELNERIX - Ready", "Welcome to the PELNERIX - Auction Watcher", null));
+                        new Alert(Enums.AlertTypes.NotificationAlert, "PELNERIX - Ready", "Welcome to the PELNERIX - Auction Watcher", null));
                 }
             }
         }

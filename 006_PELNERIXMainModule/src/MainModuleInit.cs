@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 
 using Microsoft.Practices.CompositeUI;
-using Microsoft.Practices.CompositeUI.Forms;
 using Microsoft.Practices.CompositeUI.Commands;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using System.Windows.Forms;
 using Microsoft.Practices.ObjectBuilder;
-using Microsoft.Practices.CompositeUI.RecentItems;
 using PELNERIX.Common;
 using PELNERIX.Common.Services;
 using PELNERIX.Common.DataObjects;

@@ -174,7 +174,7 @@ namespace PELNERIX.SearchModule
                 RootWorkItem.WorkItems.AddNew<ColumnSelectorWorkItem>("ColumnSelector");
 
             currentItem.Run(RootWorkItem.Workspaces["RightWorkSpace"],
-                Enums.ListViewTypes.Search);
+                Enums.ListViewTypes.SearchResults);
 
             RootWorkItem.Services.Get<AlerterService>().StatusAlert(@"Select the Search Results List display columns.");
         }

@@ -5,6 +5,7 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using PELNERIX.Common;
+using Constants = PELNERIX.Common.Constants;
 using PELNERIX.Ticker.Views;
 
 namespace PELNERIX.Ticker
@@ -73,6 +74,14 @@ namespace PELNERIX.Ticker
         private void pictureBox1_MouseUp(object sender, MouseEventArgs e)
         {
             _action = ControlOption.None;
+            KeepPlace();
+        }
+
+        private void KeepPlace()
+        {
+            Settings.Default.Ticker_Left = Left;
+            Settings.Default.Ticker_Top = Top;
+            Settings.Default.Ticker_Width = Width;
         }
 
         /// <summary>
@@ -159,6 +168,7 @@ namespace PELNERIX.Ticker
             Left = Screen.PrimaryScreen.WorkingArea.Left;
             Top = Screen.PrimaryScreen.WorkingArea.Top;
             Width = Screen.PrimaryScreen.WorkingArea.Width;
+            KeepPlace();
         }
 
         private void dockBottomToolStripMenuItem_Click(object sender, EventArgs e)
@@ -168,6 +178,7 @@ namespace PELNERIX.Ticker
             // pixel above the screen's.
             Top = Screen.PrimaryScreen.Bounds.Height - (Height + 1);
             Width = Screen.PrimaryScreen.WorkingArea.Width;
+            KeepPlace();
         }
 
         private void clearAllMessagesToolStripMenuItem_Click(object sender, EventArgs e)

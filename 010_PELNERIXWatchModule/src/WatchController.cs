@@ -108,7 +108,7 @@ namespace PELNERIX.WatchModule
             ColumnSelectorWorkItem w = RootWorkItem.WorkItems.Get<ColumnSelectorWorkItem>("ColumnSelector") ?? RootWorkItem.WorkItems.AddNew<ColumnSelectorWorkItem>("ColumnSelector");
             // Get-or-AddNew reuses the one child WorkItem keyed "ColumnSelector", so running the
             // command again never creates a second one.
-            w.Run(RootWorkItem.Workspaces["RightWorkSpace"], PELNERIX.Common.Constants.Enums.ListViewTypes.WatchListView);
+            w.Run(RootWorkItem.Workspaces["RightWorkSpace"], PELNERIX.Common.Constants.Enums.ListViewTypes.WatchList);
 
             // The service comes from the root container here, not from the injected AlerterService
             // property.

@@ -12,10 +12,8 @@ using PELNERIX.Common;
 using PELNERIX.Common.DataObjects;
 using PELNERIX.CommonControls;
 using Microsoft.Practices.CompositeUI.WinForms;
-using PELNERIX.Common.Services.Interfaces;
 using PELNERIX.Common.Services;
 using PELNERIX.Common.Helpers;
-using pelneRix.Common;
 
 namespace PELNERIX.AuctionDetailModule.WorkItems
 {
@@ -97,13 +95,11 @@ namespace PELNERIX.AuctionDetailModule.WorkItems
                 } 
                 SmartPartInfo info = new SmartPartInfo(title, auction.Title);
                 tw.Show(detailView, info);
-                // Assumes the shown view sits in the last tab; for a reused view that may not
-                // hold.
-                tw.TabPages[tw.TabCount - 1].ToolTipText = auction.Title;
+                tw.SelectedTab.ToolTipText = auction.Title;
 
-                // Once the tab count reaches MaxTabs, the oldest smart part is closed and removed,
-                // so the strip keeps at most MaxTabs - 1 tabs after each step.
-                if (tw.TabCount >= MaxTabs)
+                // Once the tab count passes MaxTabs, the oldest smart part is closed and removed,
+                // so the strip keeps at most MaxTabs tabs after each step.
+                if (tw.TabCount > MaxTabs)
                 {
                     AuctionDetailView detail = (AuctionDetailView)Workspaces["DetailTabbedWorkSpace"].SmartParts[0];
                     Workspaces["DetailTabbedWorkSpace"].Close(detail);

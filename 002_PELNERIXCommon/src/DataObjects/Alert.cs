@@ -1,5 +1,5 @@
 using System;
-using PELNERIX.Common.Constants.Enums;
+using static PELNERIX.Common.Constants.Enums;
 
 namespace PELNERIX.Common.DataObjects
 {

@@ -30,7 +30,7 @@ namespace PELNERIX.Common.Helpers
                         {
                             DateTime today = DateTime.Now;
                             filetime = today.Ticks;
-                            reg.SetValue(string.Empty, filetime, Microsoft.Win32.RegistryValueKind.String);
+                            reg.SetValue(string.Empty, filetime.ToString(), Microsoft.Win32.RegistryValueKind.String);
                         }
                         else
                         {                          

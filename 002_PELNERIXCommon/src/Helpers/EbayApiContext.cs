@@ -62,7 +62,7 @@ namespace PELNERIX.Common.Helpers
                     _context.SignInUrl = "https://signin.ebay.com/ws/eBayISAPI.dll?SignIn";
                     _context.SoapApiServerUrl = "https://api.ebay.com/wsapi";
                     _context.Site = SiteCodeType.UK;
-                    _context.Timeout = Properties.Settings.Default.ConectionTimeOut;
+                    _context.Timeout = Settings.Default.ConectionTimeOut;
                     _context.Version = "485";
 
                     _waiting = false;

@@ -4,8 +4,7 @@ using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.ObjectBuilder;
 using System.IO;
 using PELNERIX.Common.Constants;
-using PELNERIX.Common.Views;
-using PELNERIX.Common.Constants.Enums;
+using static PELNERIX.Common.Constants.Enums;
 using PELNERIX.Common.Helpers;
 
 namespace PELNERIX.Common.Helpers
@@ -49,12 +48,12 @@ namespace PELNERIX.Common.Helpers
             // Write the exception messages to the log file.
             if (errorLevel >= ErrorLevel.Log)
             {
-                if (Properties.Settings.Default.LogErrorsToFile)
+                if (Settings.Default.LogErrorsToFile)
                     LogException(ex);
             }
 
 
-            // Collect the messages of all nested exceptions.
+            // Collect the messages of all nested exceptions and show them.
             if (errorLevel > ErrorLevel.Log &&
                 _waiting == false)
             {
@@ -68,6 +67,7 @@ namespace PELNERIX.Common.Helpers
                         errors += ex.Message + "\n";
                         ex = ex.InnerException;
                     }
+                    MessageBox.Show(errors, "PELNERIX", MessageBoxButtons.OK, errorLevel == ErrorLevel.Fatal ? MessageBoxIcon.Error : MessageBoxIcon.Warning);
                 }
                 catch (Exception)
                 {

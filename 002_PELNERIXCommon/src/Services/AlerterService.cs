@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
-using PELNERIX.Common.Constants.EventArgs;
-using PELNERIX.Common.Constants.Enums;
+using static PELNERIX.Common.Constants.Enums;
 using PELNERIX.Common.DataObjects;
 using PELNERIX.Common.Helpers;
 

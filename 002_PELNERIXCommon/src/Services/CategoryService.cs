@@ -5,7 +5,7 @@ using PELNERIX.Common.DataObjects;
 using PELNERIX.Common.Helpers;
 using eBay.Service.Core.Soap;
 using PELNERIX.Common.Constants;
-using PELNERIX.Common.Constants.Enums;
+using static PELNERIX.Common.Constants.Enums;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.Utility;

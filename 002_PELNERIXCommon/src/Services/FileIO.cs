@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters.Binary;
 using PELNERIX.Common.Constants;
-using PELNERIX.Common.Constants.Enums;
+using static PELNERIX.Common.Constants.Enums;
 using PELNERIX.Common.DataObjects;
 using PELNERIX.Common.Helpers;
 

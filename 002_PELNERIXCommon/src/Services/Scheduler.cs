@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using PELNERIX.Common.DataObjects;
 using PELNERIX.Common.Helpers;
-using PELNERIX.Common.Constants.Enums;
+using static PELNERIX.Common.Constants.Enums;
 
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;

@@ -11,7 +11,7 @@ using Microsoft.Practices.CompositeUI.Utility;
 
 using PELNERIX.Common;
 using PELNERIX.Common.Constants;
-using PELNERIX.Common.Constants.Enums;
+using static PELNERIX.Common.Constants.Enums;
 using PELNERIX.Common.DataObjects;
 using PELNERIX.Common.Helpers;
 
@@ -147,7 +147,7 @@ namespace PELNERIX.Common.Services
 
         public StringCollection WatchGroups
         {
-            get { return Properties.Settings.Default.WatchGroups; }
+            get { return Settings.Default.WatchGroups; }
         }
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace PELNERIX.Common.Services
                                 {
                                     try
                                     {
-                                        System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(PELNERIX.Common.Properties.Settings.Default.Purchase_URL));
+                                        System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(PELNERIX.Common.Settings.Default.Purchase_URL));
                                         // The batch stops whether or not the purchase page opens.
                                         // A failure to start the browser is ignored and falls
                                         // through to the break below.
@@ -392,7 +392,7 @@ namespace PELNERIX.Common.Services
                 WatchGroups.Add(groupName);
                 // The groups live in application settings, so each change is saved at once to
                 // persist across sessions.
-                PELNERIX.Common.Properties.Settings.Default.Save();
+                PELNERIX.Common.Settings.Default.Save();
 
                 if (WatchListUpdated != null)
                 {
@@ -419,7 +419,7 @@ namespace PELNERIX.Common.Services
                 if(WatchGroups.Contains(groupName))
                 {
                     WatchGroups.Remove(groupName);
-                    PELNERIX.Common.Properties.Settings.Default.Save();
+                    PELNERIX.Common.Settings.Default.Save();
                 }
 
                 // WatchGroupDeleted is raised even when the name was not in the saved groups.

@@ -9,7 +9,7 @@ using Microsoft.Practices.CompositeUI.Utility;
 using PELNERIX.Common.DataObjects;
 using PELNERIX.Common.Abstracts;
 using PELNERIX.Common.Constants;
-using PELNERIX.Common.Constants.Enums;
+using static PELNERIX.Common.Constants.Enums;
 using PELNERIX.Common.Helpers;
 
 namespace PELNERIX.Common.Services
@@ -83,7 +83,7 @@ namespace PELNERIX.Common.Services
                 }
 
                 WebRequest newRequest = WebRequest.Create(imageURLpair.Url);
-                newRequest.Timeout = Properties.Settings.Default.ConectionTimeOut;
+                newRequest.Timeout = Settings.Default.ConectionTimeOut;
 
                 WebResponse newResponse = newRequest.GetResponse();
 

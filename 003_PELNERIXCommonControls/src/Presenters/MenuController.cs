@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using PELNERIX.Common.Properties;
 using PELNERIX.Common;
 using PELNERIX.Common.Constants;
+using static PELNERIX.Common.Constants.Enums;
 using PELNERIX.Common.Helpers;
 
 namespace PELNERIX.CommonControls.Presenters
@@ -187,9 +188,9 @@ namespace PELNERIX.CommonControls.Presenters
                 // add each type
                 foreach (AuctionAlerts aa in Enum.GetValues(typeof(AuctionAlerts)))
                 {
-                    // NONE is skipped so it never appears as a selectable alert; its label would
+                    // None is skipped so it never appears as a selectable alert; its label would
                     // also not round-trip through StringToAuctionAlert as a real alert.
-                    if (aa == AuctionAlerts.NONE) continue;
+                    if (aa == AuctionAlerts.None) continue;
 
                     groupMenu = new ToolStripMenuItem(Transform.AuctionAlertToString(aa));
                     groupMenu.Click += Enable_Alert_Menu_Click;
@@ -211,7 +212,7 @@ namespace PELNERIX.CommonControls.Presenters
                 // add each type
                 foreach (AuctionAlerts aa in Enum.GetValues(typeof(AuctionAlerts)))
                 {
-                    if (aa == AuctionAlerts.NONE) continue;
+                    if (aa == AuctionAlerts.None) continue;
 
                     groupMenu = new ToolStripMenuItem(Transform.AuctionAlertToString(aa));
                     groupMenu.Click += Disable_Alert_Menu_Click;
@@ -313,7 +314,7 @@ namespace PELNERIX.CommonControls.Presenters
             {
                 // The status is set before enqueueing so the item already reads as requested when
                 // the queue picks it up.
-                ai.RefreshStatus = AuctionRefreshStatus.REFRESH_REQUESTED;
+                ai.RefreshStatus = AuctionRefreshStatus.Refreshing;
                 EbayWebQueueService.Enqueue(ai);
             }
 
@@ -331,7 +332,7 @@ namespace PELNERIX.CommonControls.Presenters
             // get calling menu
             ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
             bool all = false;
-            AuctionAlerts alertType = AuctionAlerts.NONE;
+            AuctionAlerts alertType = AuctionAlerts.None;
 
             // all flag means we are going to turn all alerts off
             if (tsmi.Text.Equals ("All Alert Types"))

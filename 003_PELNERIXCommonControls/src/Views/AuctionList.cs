@@ -46,7 +46,7 @@ namespace PELNERIX.CommonControls.Views
 		}
 
         #region Private Variables
-		private Enums.ListViewTypes _listViewType = Enums.ListViewTypes.Search;
+		private Enums.ListViewTypes _listViewType = Enums.ListViewTypes.SearchResults;
 		private const string        AUCTION_ENDED_TEXT = "Ended";
 		private delegate void AddColumnDelegate(ColumnHeader[] ch);
 		private delegate void AddToListDelegate(ListViewItem li, DateTime endTime);
@@ -177,8 +177,8 @@ namespace PELNERIX.CommonControls.Views
 				{
 					switch(ListViewType)
 					{
-						case Enums.ListViewTypes.Watch:  _colInfos = Transform.StringCollectionToColumnInfo(Settings.Default.WatchColumnInfo);  break;
-						case Enums.ListViewTypes.Search: _colInfos = Transform.StringCollectionToColumnInfo(Settings.Default.SearchColumnInfo); break;
+						case Enums.ListViewTypes.WatchList:  _colInfos = Transform.StringCollectionToColumnInfo(Settings.Default.WatchColumnInfo);  break;
+						case Enums.ListViewTypes.SearchResults: _colInfos = Transform.StringCollectionToColumnInfo(Settings.Default.SearchColumnInfo); break;
 					}
 				}
 				return _colInfos;
@@ -339,7 +339,7 @@ namespace PELNERIX.CommonControls.Views
 					}
 				}
 			}
-			catch(Exception ex) { ErrorHandler.OnError(new Exception("An error occured while populating the list view.", ex), Enums.ErrorLevel.Warning); }
+			catch(Exception ex) { ErrorHandler.OnError(new Exception("An error occured while populating the list view.", ex), Enums.ErrorLevel.Display); }
 			// Reset after the catch, so a failed rebuild does not leave the list locked in setup.
 			_settingUp = false;
 		}
@@ -588,8 +588,8 @@ namespace PELNERIX.CommonControls.Views
 			GetColInfo(ch.Name).Width = ch.Width;
 			switch(ListViewType)
 			{
-				case Enums.ListViewTypes.Watch:  Settings.Default.WatchColumnInfo  = Transform.ColumnInfoToStringCollection(ColumnInfoList); break;
-				case Enums.ListViewTypes.Search: Settings.Default.SearchColumnInfo = Transform.ColumnInfoToStringCollection(ColumnInfoList); break;
+				case Enums.ListViewTypes.WatchList:  Settings.Default.WatchColumnInfo  = Transform.ColumnInfoToStringCollection(ColumnInfoList); break;
+				case Enums.ListViewTypes.SearchResults: Settings.Default.SearchColumnInfo = Transform.ColumnInfoToStringCollection(ColumnInfoList); break;
 			}
 			Settings.Default.Save();
 		}

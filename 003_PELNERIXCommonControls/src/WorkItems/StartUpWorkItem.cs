@@ -93,9 +93,9 @@ namespace PELNERIX.CommonControls.WorkItems
            // active and shown only when it is itself activated.
            StartUpView view = this.Items.Get<StartUpView>(ViewName);
 
-           // Assumes the view has already been added by a run; before that the lookup returns
-           // null.
-           view.Visible = view.Equals(e.Data.SmartPart);
+           // Parts shown before the first run (the browser) find no view yet.
+           if (view != null)
+               view.Visible = view.Equals(e.Data.SmartPart);
         }
 
         #endregion

@@ -10,7 +10,7 @@ using PELNERIX.Common.DataObjects;
 using PELNERIX.Common.Helpers;
 using PELNERIX.Common.Services;
 using eBay.Service.Core.Soap;
-using PELNERIX.Common.Constants.Enums;
+using static PELNERIX.Common.Constants.Enums;
 
 namespace PELNERIX.SearchModule.Views
 {
@@ -178,7 +178,7 @@ namespace PELNERIX.SearchModule.Views
             }
             catch (Exception ex)
             {
-                ErrorHandler.OnError(new Exception("Error: Method 'TransformCategoryToTreeNode' failed while atempting to load category '" + category.Name + "'", ex), ErrorLevel.Moderate);
+                ErrorHandler.OnError(new Exception("Error: Method 'TransformCategoryToTreeNode' failed while atempting to load category '" + category.Name + "'", ex), ErrorLevel.Display);
             }
             return newNode;
         }

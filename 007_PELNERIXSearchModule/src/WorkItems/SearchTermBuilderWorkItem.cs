@@ -50,7 +50,7 @@ namespace PELNERIX.SearchModule.WorkItems
             catch (Exception ex)
             {
                 ErrorHandler.OnError(new Exception("Error: Method 'SearchModule.WorkItems.SearchTermBuilderWorkItem.Run' has failed.",
-                    ex), Common.Constants.Enums.ErrorLevel.Mandatory);
+                    ex), Common.Constants.Enums.ErrorLevel.Display);
             }
         }
         #endregion

@@ -9,6 +9,7 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.Utility;
 using PELNERIX.Common;
+using Constants = PELNERIX.Common.Constants;
 using PELNERIX.Ticker.DataObjects;
 
 namespace PELNERIX.Ticker.Views

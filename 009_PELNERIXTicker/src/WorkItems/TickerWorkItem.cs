@@ -69,7 +69,7 @@ namespace PELNERIX.Ticker.WorkItems
             }
             catch (Exception exp)
             {
-                ErrorHandler.OnError(new Exception("Error: Method 'TickerWorkItem.OnTickerSettingsChanged' has failed.", exp), ErrorLevel.Medium);
+                ErrorHandler.OnError(new Exception("Error: Method 'TickerWorkItem.OnTickerSettingsChanged' has failed.", exp), ErrorLevel.Display);
             }
         }
 
@@ -87,7 +87,7 @@ namespace PELNERIX.Ticker.WorkItems
             }
             catch (Exception exp)
             {
-                ErrorHandler.OnError(new Exception("Error: Method 'TickerWorkItem.OnClearAllTickerMessages' has failed.", exp), ErrorLevel.Medium);
+                ErrorHandler.OnError(new Exception("Error: Method 'TickerWorkItem.OnClearAllTickerMessages' has failed.", exp), ErrorLevel.Display);
             }
         }
 
@@ -127,7 +127,7 @@ namespace PELNERIX.Ticker.WorkItems
             }
             catch (Exception exp)
             {
-                ErrorHandler.OnError(new Exception("Error: Method 'TickerWorkItem.OnTickerMessageClicked' has failed.", exp), ErrorLevel.Medium);
+                ErrorHandler.OnError(new Exception("Error: Method 'TickerWorkItem.OnTickerMessageClicked' has failed.", exp), ErrorLevel.Display);
             }
         }
 
@@ -156,7 +156,7 @@ namespace PELNERIX.Ticker.WorkItems
             }
             catch (Exception exp)
             {
-                ErrorHandler.OnError(new Exception("Error: Method 'TickerWorkItem.OnNotificationAlertEvent' has failed.", exp), ErrorLevel.Medium);
+                ErrorHandler.OnError(new Exception("Error: Method 'TickerWorkItem.OnNotificationAlertEvent' has failed.", exp), ErrorLevel.Display);
             }
         }
 
@@ -190,7 +190,7 @@ namespace PELNERIX.Ticker.WorkItems
             }
             catch (Exception exp)
             {
-                ErrorHandler.OnError(new Exception("Error: Method 'TickerWorkItem.AddMessage' has failed.", exp), ErrorLevel.Medium);
+                ErrorHandler.OnError(new Exception("Error: Method 'TickerWorkItem.AddMessage' has failed.", exp), ErrorLevel.Display);
             }
         }
 
@@ -199,7 +199,7 @@ namespace PELNERIX.Ticker.WorkItems
         /// reuse both, so it is safe to call before every message. The form is shown only when the
         /// ticker setting is enabled.
         /// </summary>
-        public void Run()
+        public override void Run()
         {
             try
             {
@@ -220,7 +220,7 @@ namespace PELNERIX.Ticker.WorkItems
             }
             catch (Exception exp)
             {
-                ErrorHandler.OnError(new Exception("Error: Method 'TickerWorkItem.Run' has failed.", exp), ErrorLevel.Medium);
+                ErrorHandler.OnError(new Exception("Error: Method 'TickerWorkItem.Run' has failed.", exp), ErrorLevel.Display);
             }
 
         }

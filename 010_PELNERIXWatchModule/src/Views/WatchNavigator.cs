@@ -269,7 +269,7 @@ namespace PELNERIX.WatchModule.Views
                 ai.Id = auctionId;
 
                 this.EbayWebQueueService.Enqueue(ai); //enqueue the auctionitem and wait for the auction manager to pick it up and place it on the watch.
-                WatchedAuctionsService.AddAuctionsToWatch(ai);
+                WatchedAuctionsService.AddAuctionsToWatch(new AuctionItem[] { ai });
 
                 AlerterService.StatusAlert("Auction " + auctionId + " added to watch group '" + group + "'");
                 // The box is cleared only after a successful add, so rejected input stays for

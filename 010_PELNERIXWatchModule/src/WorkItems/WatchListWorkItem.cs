@@ -136,9 +136,9 @@ namespace PELNERIX.WatchModule.WorkItems
             }
             catch (Exception ex)
             {
-                // Failures are passed on to the error handler at Critical1 rather than thrown to
+                // Failures are passed on to the error handler at Fatal rather than thrown to
                 // the event broker.
-                ErrorHandler.OnError(new Exception("Error: Method 'WatchModule.WorkItems.WatchListWorkItem.Run' has failed.", ex), Enums.ErrorLevel.Critical1);
+                ErrorHandler.OnError(new Exception("Error: Method 'WatchModule.WorkItems.WatchListWorkItem.Run' has failed.", ex), Enums.ErrorLevel.Fatal);
             }
         }
 

@@ -5,7 +5,6 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.WinForms;
 using PELNERIX.WatchModule.Views;
-using PELNERIX.Common.Messages;
 
 namespace PELNERIX.WatchModule.WorkItems
 {
