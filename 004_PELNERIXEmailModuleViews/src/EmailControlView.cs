@@ -8,6 +8,7 @@ using PELNERIX.Common.DataObjects;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using PELNERIX.Common.Helpers;
+using PELNERIX.Common;
 
 namespace PELNERIX.EmailModule.Views
 {

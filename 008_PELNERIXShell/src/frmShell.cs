@@ -88,9 +88,10 @@ namespace PELNERIX.Shell
                 StopServices(this, EventArgs.Empty);
         }
 
+        // Views the modules show while loading (shell not yet visible) are not published as activated.
         private void WorkSpace_SmartPartActivated(object sender, WorkspaceEventArgs e)
         {
-            if (SmartPartActivated != null)
+            if (SmartPartActivated != null && Visible)
                 SmartPartActivated(sender, new DataEventArgs<WorkspaceEventArgs>(e));
         }
 

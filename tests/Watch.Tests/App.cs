@@ -19,6 +19,7 @@ using PELNERIX.Common.Services;
 using PELNERIX.CommonControls;
 using PELNERIX.WatchModule;
 using Xunit;
+using static PELNERIX.Common.Constants.Enums;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -85,10 +86,14 @@ namespace PELNERIX.WatchModule.Tests
             }) { IsBackground = true }.Start();
         }
 
-        public App(params string[] items)
+        public readonly UsageStats Stats = new UsageStats();
+
+        public App(params string[] items) : this(true, items) { }
+
+        public App(bool reset, string[] items)
         {
             Write(items);
-            Settings.Default.Reset();
+            if (reset) Settings.Default.Reset();
             lock (Boxes) Boxes.Clear();
             Answer = DialogResult.Cancel;
             Run();
@@ -111,12 +116,14 @@ namespace PELNERIX.WatchModule.Tests
             root.Services.Add<FileIO>(new FileIO());
             root.Services.Add<AlerterService>(new AlerterService(root));
             root.Services.Add<WebQueueService>(new WebQueueService(Settings.Default.ConnectionLimit));
-            root.Services.Add<EbayWebQueueService>(new EbayWebQueueService(Settings.Default.EbayApiConnectionLimit, new UsageStats()));
+            root.Services.Add<EbayWebQueueService>(new EbayWebQueueService(Settings.Default.EbayApiConnectionLimit, Stats));
             root.Services.Add<CategoryService>(new CategoryService());
             root.Services.Add<ImageService>(new ImageService());
             root.Services.Add<WatchedAuctionsService>(new WatchedAuctionsService());
             root.Services.Add<Scheduler>(new Scheduler());
             PELNERIX.Common.Helpers.ErrorHandler.RootWorkItem = root;
+            root.State["Searches"] = root.Services.Get<Scheduler>().Searches = new List<Search>();
+            root.State["UsageStatistics"] = new UsageStatsCollection { Stats };
             root.Items.AddNew<CommonControlsModuleInit>().Load();
             root.Items.AddNew<WatchModuleInit>().Load();
         }
@@ -135,9 +142,11 @@ namespace PELNERIX.WatchModule.Tests
             Pump(300);
         }
 
-        public static void Write(params string[] items)
+        public static void Write(params string[] items) { WriteMarket("", items); }
+
+        public static void WriteMarket(string attributes, string[] items)
         {
-            File.WriteAllText(Market, "<Marketplace categoryVersion='1'><Site code='US'><Category id='1' name='Cameras'/></Site>" + string.Concat(items) + "</Marketplace>");
+            File.WriteAllText(Market, "<Marketplace categoryVersion='1' " + attributes + "><Site code='US'><Category id='1' name='Cameras'/></Site>" + string.Concat(items) + "</Marketplace>");
         }
 
         public static string Item(string id, string seller = "alice", string price = "20.00", int bids = 1)

@@ -37,7 +37,7 @@ namespace PELNERIX.CommonControls.Views
             // totals include this session, whose own counts follow in brackets
             UsageStats total = _statCollection.GetTotalStats();
             UsageStats session = _statCollection.CurrentSessionStats;
-            lblStatistics.Text = "Previous Sessions: " + total.Sessions.ToString()
+            lblStatistics.Text = "Sessions: " + total.Sessions.ToString()
                 + "\n\nSearch Requests: " + total.GetSearchResults.ToString() + " (" + session.GetSearchResults.ToString() + " this session)"
                 + "\n\nItem Requests: " + total.GetItem.ToString() + " (" + session.GetItem.ToString() + " this session)"
                 + "\n\nSeller List Requests: " + total.GetSellerList.ToString() + " (" + session.GetSellerList.ToString() + " this session)"

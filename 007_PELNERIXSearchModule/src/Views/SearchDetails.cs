@@ -290,7 +290,7 @@ namespace PELNERIX.SearchModule.Views
             // Skipping an unchanged term also ends the loop where this panel hears its own
             // SearchDetailChanged, calls UpdateSearchControls, rewrites the text box and fires
             // TextChanged again.
-            if (Search.Term != null && Search.Term.Equals(txtSearchTerm.Text))
+            if ((Search.Term ?? string.Empty).Equals(txtSearchTerm.Text))
             { return; }
 
             Search.Term = txtSearchTerm.Text;

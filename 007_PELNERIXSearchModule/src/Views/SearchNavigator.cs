@@ -67,6 +67,8 @@ namespace PELNERIX.SearchModule.Views
                     // Label is the title plus the result count in brackets, e.g. "Camera" with 3
                     // results shows "Camera (3)".
                     item.Text = e.Data.Title + " (" + e.Data.Results.Count.ToString() + ")";
+                    // Lays the list out again, so that a longer label is not cut off (Mono).
+                    lvSearches.BeginUpdate(); lvSearches.EndUpdate();
                     break;
                 }
             }
