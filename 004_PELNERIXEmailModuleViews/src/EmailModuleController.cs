@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Net.Configuration;
 using System.Net.Mail;
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI;
@@ -119,7 +122,16 @@ namespace PELNERIX.EmailModule
                         message.Subject = "PELNERIX - " + _pendingAlerts.Count + " Alert(s)";
                         foreach (Alert alert in _pendingAlerts)
                             message.Body += "[" + Transform.DateToString(alert.Created) + "] - " + alert.Message + Environment.NewLine;
-                        new SmtpClient().Send(message);
+                        SmtpClient client = new SmtpClient();
+                        // Mono's SmtpClient takes only the network part of the config; a pickup
+                        // folder there is taken as relative to the program's folder.
+                        SmtpSection smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+                        if (smtp != null && smtp.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
+                        {
+                            client.DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory;
+                            client.PickupDirectoryLocation = Path.Combine(Application.StartupPath, smtp.SpecifiedPickupDirectory.PickupDirectoryLocation);
+                        }
+                        client.Send(message);
                     }
                     _pendingAlerts.Clear();
                     Settings.Default.LastSent = DateTime.Now;

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -62,15 +63,17 @@ namespace PELNERIX.Shell.Tests
             if (_keysCopied) File.Copy(Path.Combine(Out, "eBayKeys.xml"), Path.Combine(Beside, "eBayKeys.xml"));
             DeleteFiles();
 
-            _licenseServer = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Out, "PELNERIX.LicenseServer.exe") + "\" 8731") { UseShellExecute = false });
+            // A port of its own, so a stand-in started by someone else cannot answer for it.
+            Common.Settings.Default["Authentication_Url"] = "http://localhost:8737/authenticate";
+            _licenseServer = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Out, "PELNERIX.LicenseServer.exe") + "\" 8737") { UseShellExecute = false });
             for (DateTime end = DateTime.Now.AddSeconds(15); ; Thread.Sleep(200))
-                try { new TcpClient("localhost", 8731).Close(); break; }
+                try { new TcpClient("localhost", 8737).Close(); break; }
                 catch (SocketException) { Assert.True(DateTime.Now < end, "The licence server stand-in did not start"); }
         }
 
         public void Dispose()
         {
-            _licenseServer.Kill();
+            if (!_licenseServer.HasExited) _licenseServer.Kill();
             DeleteFiles();
             if (_keysCopied) File.Delete(Path.Combine(Beside, "eBayKeys.xml"));
         }
@@ -112,7 +115,8 @@ namespace PELNERIX.Shell.Tests
                             }
                             else if ((f is frmAbout || f.GetType().Name == "MessageBoxForm") && handled.Add(f))
                             {
-                                lock (_seen) _seen.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                                lock (_seen) _seen.Add(f.Text + ": " + (f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f)
+                                    ?? string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text))));
                                 f.BeginInvoke((MethodInvoker)f.Close);
                             }
                             else if (f is frmShell && !posted && ErrorHandler.RootWorkItem != null && ErrorHandler.RootWorkItem.Items.FindByType<frmShell>().Contains(f))

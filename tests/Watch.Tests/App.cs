@@ -93,7 +93,13 @@ namespace PELNERIX.WatchModule.Tests
         public App(bool reset, string[] items)
         {
             Write(items);
-            if (reset) Settings.Default.Reset();
+            if (reset)
+            {
+                // Reset alone does not clear the saved file under Mono.
+                Settings.Default.Reset();
+                Settings.Default.WatchGroups = new System.Collections.Specialized.StringCollection { "Default" };
+                Settings.Default.Seller_Names = new System.Collections.Specialized.StringCollection();
+            }
             lock (Boxes) Boxes.Clear();
             Answer = DialogResult.Cancel;
             Run();

@@ -301,6 +301,7 @@ namespace PELNERIX.WatchModule.Tests
             using (App app = new App(Item("1")))
             {
                 app.Watch.AddWatchGroup("Cams");
+                app.Watch.AddWatchGroup("Empty");
                 app.Watch.AddAuctionsToWatch(Watched("Cams", "1"));
                 app.Watch.WatchedAuctions[0].AlertFlags = 3;
                 new FileIO().SaveWatches(file, app.Watch.WatchedAuctions);
@@ -309,7 +310,8 @@ namespace PELNERIX.WatchModule.Tests
             using (App app = new App(false, new[] { Item("1") }))
             {
                 app.Watch.AddAuctionsToWatch(new FileIO().LoadWatches(file).ToArray());
-                Assert.Equal(new[] { "All Watched Auctions (1)", "Default (0)", "Cams (1)" }, Rows(ShowWatches(app)));
+                Assert.Equal(new[] { "All Watched Auctions (1)", "Default (0)", "Cams (1)", "Empty (0)" }, Rows(ShowWatches(app)));
+                Assert.Equal("Normal", Settings.Default.Ticker_Speed);
                 Assert.Equal(3, app.Watch.WatchedAuctions[0].AlertFlags);
             }
         }

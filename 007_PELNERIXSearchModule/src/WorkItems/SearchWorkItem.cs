@@ -45,6 +45,12 @@ namespace PELNERIX.SearchModule.WorkItems
                 Workspaces[TabsWorkSpaceName].Show(detailsView, new SmartPartInfo("Details", string.Empty));
                 Workspaces[TabsWorkSpaceName].Show(resultsView, new SmartPartInfo("Results", string.Empty));
                 tabView.tabWorkspace1.SelectedIndex = 0;
+                // Mono drops the list's column headers when they are rebuilt on a hidden tab, so
+                // the results are listed again when their tab is opened.
+                tabView.tabWorkspace1.SmartPartActivated += delegate(object sender, WorkspaceEventArgs e)
+                {
+                    if (e.SmartPart == resultsView) { ShowResults(); }
+                };
 
                 ShowResults();
             }
