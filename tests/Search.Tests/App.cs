@@ -66,8 +66,10 @@ namespace PELNERIX.SearchModule.Tests
         public static App Current;
         private static readonly ManualResetEvent Ready = new ManualResetEvent(false);
 
-        static App()
+        /// <summary>Starts the program once, before the first test.</summary>
+        public static void Begin()
         {
+            if (Ready.WaitOne(0)) return;
             Environment.SetEnvironmentVariable("PELNERIX_EBAY_DATA", Market);
             Write();
             string dir = AppDomain.CurrentDomain.BaseDirectory;
@@ -95,7 +97,7 @@ namespace PELNERIX.SearchModule.Tests
                     }
                     catch (Exception) { }
             }) { IsBackground = true }.Start();
-            Thread ui = new Thread(() => { Current = new App(); Current.Run(); }) { IsBackground = true };
+            Thread ui = new Thread(() => { App app = new App(); app.Run(); }) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             Assert.True(Ready.WaitOne(60000), "The shell did not start");
@@ -125,13 +127,14 @@ namespace PELNERIX.SearchModule.Tests
             root.Services.Add<Scheduler>(new Scheduler());
             root.State["Searches"] = new List<Search>();
             root.State["UsageStatistics"] = new UsageStatsCollection { Stats };
-            root.Services.Get<Scheduler>().Searches = Searches;
+            root.Services.Get<Scheduler>().Searches = (List<Search>)root.State["Searches"];
             L = root.Items.AddNew<Listener>();
             root.Services.Get<ModuleLoaderService>().Load(root, typeof(CommonControlsModuleInit).Assembly, typeof(SearchModuleInit).Assembly);
         }
 
         protected override void Start()
         {
+            Current = this;
             Shell.Shown += delegate { Ready.Set(); };
             base.Start();
         }
@@ -174,7 +177,7 @@ namespace PELNERIX.SearchModule.Tests
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!condition())
             {
-                Assert.True(DateTime.Now < end, "Timed out waiting");
+                if (DateTime.Now >= end) lock (Boxes) Assert.True(false, "Timed out waiting; messages: " + string.Join(" | ", Boxes));
                 Thread.Sleep(50);
             }
         }

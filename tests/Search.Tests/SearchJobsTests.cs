@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Practices.CompositeUI.SmartParts;
+using Microsoft.Practices.CompositeUI.WinForms;
 using PELNERIX.Common.DataObjects;
 using PELNERIX.Common.Services;
 using PELNERIX.CommonControls.Views;
@@ -16,6 +16,8 @@ namespace PELNERIX.SearchModule.Tests
 {
     public class SearchJobsTests
     {
+        public SearchJobsTests() { Begin(); }
+
         private static SearchWorkItem Open(Search s) { return Root.WorkItems.Get<SearchWorkItem>("SelectedSearch" + s.Id); }
         private static SearchDetails Details(Search s) { return Open(s).Items.Get<SearchDetails>("SearchDetails"); }
         private static AuctionList Results(Search s) { return Open(s).Items.Get<AuctionList>("SearchResults"); }
@@ -34,6 +36,7 @@ namespace PELNERIX.SearchModule.Tests
         private static Search New(string term)
         {
             Menu("Create New");
+            On(() => Application.DoEvents());
             Search s = Searches.Last();
             if (term != null) On(() => Find<TextBox>(Details(s), "txtSearchTerm").Text = term);
             return s;
@@ -164,13 +167,20 @@ namespace PELNERIX.SearchModule.Tests
         {
             Write(Item("501", "Oak table", "fay", "90"));
             Search s = New("oak");
-            On(() => Find<CheckBox>(Details(s), "cbIsScheduled").Checked = true);
-            Assert.True(s.IsScheduled);
-            s.RepeatDuration = TimeSpan.FromSeconds(1);
             Scheduler scheduler = Root.Services.Get<Scheduler>();
-            scheduler.Start();
+            // The shortest repeat the details allow is the minimum setting: one second here.
+            object minimum = Common.Settings.Default["Min_SearchRepeatDuration"];
+            Common.Settings.Default["Min_SearchRepeatDuration"] = 1;
             try
             {
+                On(() =>
+                {
+                    Find<CheckBox>(Details(s), "cbIsScheduled").Checked = true;
+                    Find<ComboBox>(Details(s), "ddlMinutes").SelectedIndex = 0;
+                });
+                Assert.True(s.IsScheduled);
+                Assert.Equal(TimeSpan.FromSeconds(1), s.RepeatDuration);
+                scheduler.Start();
                 Until(() => Runs(s) >= 1);
                 Assert.Equal(new[] { "501" }, Ids(s));
                 Write(Item("501", "Oak table", "fay", "90"), Item("502", "Oak chair", "fay", "40"));
@@ -181,6 +191,7 @@ namespace PELNERIX.SearchModule.Tests
             {
                 s.IsScheduled = false;
                 scheduler.Stop();
+                Common.Settings.Default["Min_SearchRepeatDuration"] = minimum;
             }
         }
 
@@ -204,6 +215,7 @@ namespace PELNERIX.SearchModule.Tests
             Assert.Equal(new[] { "601 - Silver spoon" }, s.ExceludedAuctions);
             Assert.Equal(new[] { "601 - Silver spoon" }, On(() => Find<ListBox>(Details(s), "lbExcludedAuctions").Items.Cast<string>().ToArray()));
             Until(() => Listed(s) == 1);
+            On(() => Find<TabControl>(Open(s).Items.Get<SearchTabs>("SearchTabs"), "tabWorkspace1").SelectedIndex = 0);
             SearchNow(s);
             Assert.Equal(new[] { "602" }, Ids(s));
         }

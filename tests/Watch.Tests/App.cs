@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using eBay.Service.Call;
-using eBay.Service.Core.Sdk;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
@@ -17,7 +16,6 @@ using PELNERIX.Common.Constants;
 using PELNERIX.Common.DataObjects;
 using PELNERIX.Common.Services;
 using PELNERIX.CommonControls;
-using PELNERIX.WatchModule;
 using Xunit;
 using static PELNERIX.Common.Constants.Enums;
 
@@ -55,10 +53,7 @@ namespace PELNERIX.WatchModule.Tests
         public void OnColumns(object sender, DataEventArgs<ListViewTypes> e) { ColumnRequests.Add(e.Data); }
     }
 
-    /// <summary>
-    /// The program as the shell and MainModuleInit join it (sites, services), then the Common,
-    /// CommonControls and Watch modules loaded; the eBay stand-in reads a marketplace file the test writes.
-    /// </summary>
+    /// <summary>The program as the shell and MainModuleInit join it, with the Common, CommonControls and Watch modules.</summary>
     public class App : FormShellApplication<WorkItem, Host>, IDisposable
     {
         public static readonly string Market = Path.Combine(Path.GetTempPath(), "pelnerix-watch-tests.xml");
@@ -97,8 +92,8 @@ namespace PELNERIX.WatchModule.Tests
             {
                 // Reset alone does not clear the saved file under Mono.
                 Settings.Default.Reset();
-                Settings.Default.WatchGroups = new System.Collections.Specialized.StringCollection { "Default" };
-                Settings.Default.Seller_Names = new System.Collections.Specialized.StringCollection();
+                Settings.Default.WatchGroups = new StringCollection { "Default" };
+                Settings.Default.Seller_Names = new StringCollection();
             }
             lock (Boxes) Boxes.Clear();
             Answer = DialogResult.Cancel;
@@ -119,6 +114,9 @@ namespace PELNERIX.WatchModule.Tests
         {
             WorkItem root = RootWorkItem;
             root.Items.AddNew<CommonModuleInit>().Load();
+            // The keys CommonModuleInit reads beside the program, taken from beside the tests.
+            typeof(FileIO).Assembly.GetType("PELNERIX.Common.Helpers.EbayApiContext").GetProperty("Keys")
+                .SetValue(null, new FileIO().LoadKeys(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "eBayKeys.xml")));
             root.Services.Add<FileIO>(new FileIO());
             root.Services.Add<AlerterService>(new AlerterService(root));
             root.Services.Add<WebQueueService>(new WebQueueService(Settings.Default.ConnectionLimit));
@@ -137,12 +135,11 @@ namespace PELNERIX.WatchModule.Tests
         protected override void Start() { Shell.Show(); }
 
         public WatchedAuctionsService Watch { get { return RootWorkItem.Services.Get<WatchedAuctionsService>(); } }
-        public EbayWebQueueService Queue { get { return RootWorkItem.Services.Get<EbayWebQueueService>(); } }
 
         public void Dispose()
         {
             RootWorkItem.Services.Get<Scheduler>().Stop();
-            Queue.Stop();
+            RootWorkItem.Services.Get<EbayWebQueueService>().Stop();
             RootWorkItem.Services.Get<WebQueueService>().Stop();
             Shell.Close();
             Pump(300);
@@ -167,15 +164,14 @@ namespace PELNERIX.WatchModule.Tests
 
         public static T Find<T>(Control parent, string name) where T : Control { return (T)parent.Controls.Find(name, true)[0]; }
 
-        public static void Link(LinkLabel link)
-        {
-            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
-            Pump(100);
-        }
+        public static void Link(LinkLabel link) { Raise(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0])); }
 
-        public static void Click(Control c)
+        public static void Click(Control c) { Raise(c, "OnClick", EventArgs.Empty); }
+
+        /// <summary>Raises the control's event as a user's click would.</summary>
+        private static void Raise(Control c, string method, EventArgs e)
         {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+            c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
             Pump(100);
         }
 

@@ -7,6 +7,7 @@ using PELNERIX.Common;
 using PELNERIX.Common.DataObjects;
 using PELNERIX.Common.Helpers;
 using PELNERIX.Common.Services;
+using PELNERIX.CommonControls.Views;
 using PELNERIX.WatchModule.Views;
 using Xunit;
 using static PELNERIX.Common.Constants.Enums;
@@ -20,6 +21,8 @@ namespace PELNERIX.WatchModule.Tests
         {
             return ids.Select(id => new AuctionItem { Id = id, WatchGroup = group }).ToArray();
         }
+
+        private static readonly string[] Bulk = Enumerable.Range(1, 45).Select(i => Item((500 + i).ToString(), "bulk")).ToArray();
 
         private static WatchNavigator ShowWatches(App app)
         {
@@ -151,7 +154,7 @@ namespace PELNERIX.WatchModule.Tests
             using (App app = new App())
             {
                 app.Watch.AddWatchGroup("Cams");
-                PELNERIX.CommonControls.Views.AuctionList results = app.RootWorkItem.Items.AddNew<PELNERIX.CommonControls.Views.AuctionList>();
+                AuctionList results = app.RootWorkItem.Items.AddNew<AuctionList>();
                 results.ListViewType = ListViewTypes.SearchResults;
                 results.Auctions = Enumerable.Range(1, 3).Select(i => new AuctionItem { Id = i.ToString(), Title = "Lens", HasFullDetail = true }).ToList();
                 app.Shell.Right.Show(results);
@@ -241,7 +244,7 @@ namespace PELNERIX.WatchModule.Tests
         [Fact]
         public void ImportBySellerFetchesEveryPageAndRemembersTheSeller()
         {
-            using (App app = new App(Enumerable.Range(1, 45).Select(i => Item((500 + i).ToString(), "bulk")).Concat(new[] { Item("9") }).ToArray()))
+            using (App app = new App(Bulk.Concat(new[] { Item("9") }).ToArray()))
             {
                 Label status = Find<Label>(StartImport(app, "bulk"), "lblStatus");
                 Until(() => status.Text == "Import Finished For Seller 'bulk' - 45 auctions imported");
@@ -256,9 +259,9 @@ namespace PELNERIX.WatchModule.Tests
         [Fact]
         public void ImportStopsBetweenPagesAndReportsAnUnknownSeller()
         {
-            using (App app = new App(Enumerable.Range(1, 45).Select(i => Item((500 + i).ToString(), "bulk")).ToArray()))
+            using (App app = new App())
             {
-                WriteMarket("latency='800'", Enumerable.Range(1, 45).Select(i => Item((500 + i).ToString(), "bulk")).ToArray());
+                WriteMarket("latency='800'", Bulk);
                 ImportSellerAuctions view = StartImport(app, "bulk");
                 Click(Find<Button>(view, "butStop"));
                 Label status = Find<Label>(view, "lblStatus");

@@ -71,10 +71,8 @@ namespace PELNERIX.Common.Abstracts
                             return;
                         }
                     }
+                    _pendingQueue.Enqueue(input);
                 }
-                 // Enqueued outside the lock and Run dequeues without locking, so the queue is
-                 // touched by several threads.
-                 _pendingQueue.Enqueue(input);
                 StartWorkerThread();
             }
         }
@@ -110,7 +108,8 @@ namespace PELNERIX.Common.Abstracts
 
                 if (_isRunning)
                 {
-                    object obj = _pendingQueue.Dequeue();
+                    object obj;
+                    lock (_pendingQueue) obj = _pendingQueue.Dequeue();
                     if (obj != null)
                     {
                         Thread thread = new Thread(this.ProcessObject);

@@ -15,12 +15,14 @@ namespace PELNERIX.Common.Helpers
                 if (_countriesXmlDoc == null)
                 {
                     string xmlFile = System.Windows.Forms.Application.StartupPath + "\\Countries.xml";
-                    _countriesXmlDoc = new XmlDocument();
-                    _countriesXmlDoc.XmlResolver = null;
+                    XmlDocument doc = new XmlDocument();
+                    doc.XmlResolver = null;
                     if (File.Exists(xmlFile))
                     {
-                        _countriesXmlDoc.Load(xmlFile);
+                        doc.Load(xmlFile);
                     }
+                    // Set only once loaded: queue threads read it at the same time.
+                    _countriesXmlDoc = doc;
                 }
                 return _countriesXmlDoc;
             }

@@ -190,6 +190,7 @@ namespace PELNERIX.Ticker.Views
             _isRunning = true;
 
             _workerProcess = new Thread(Run);
+            _workerProcess.IsBackground = true;
             _workerProcess.Start();           
         }
      
