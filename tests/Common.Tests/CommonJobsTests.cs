@@ -248,12 +248,15 @@ namespace PELNERIX.Common.Tests
         [Fact]
         public void SchedulerQueuesDueSearchesAndTriggersAboutToEndAndEndedAlerts()
         {
-            using (App app = new App(Item("801", "Clock", "ann", "4", "end='" + In(100) + "'"), Item("802", "Watch", "ann", "4", "end='" + In(6) + "'"),
+            using (App app = new App(Item("801", "Clock", "ann", "4", "end='" + In(100) + "'"), Item("802", "Watch", "ann", "4", "end='" + In(60) + "'"),
                 Item("803", "Widget", "ann", "2")))
             {
                 AuctionItem soon = new AuctionItem { Id = "801" }, ending = new AuctionItem { Id = "802" };
                 app.Watch.AddAuctionsToWatch(new[] { soon, ending });
                 Until(() => soon.HasFullDetail && ending.HasFullDetail);
+                // The end is set once the details are in, so a slow start cannot miss the ended window.
+                Write(Item("801", "Clock", "ann", "4", "end='" + In(100) + "'"), Item("802", "Watch", "ann", "4", "end='" + In(3) + "'"), Item("803", "Widget", "ann", "2"));
+                ending.EndDate = DateTime.Now.AddSeconds(3);
                 soon.AlertFlags = (int)AuctionAlerts.AbountToEnd;
                 ending.AlertFlags = (int)AuctionAlerts.AuctionEnded;
 
