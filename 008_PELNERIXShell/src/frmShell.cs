@@ -76,6 +76,8 @@ namespace PELNERIX.Shell
         // Shown comes after the modules have loaded, so their services can start.
         private void frmShell_Shown(object sender, EventArgs e)
         {
+            // Mono sizes the buttons the modules added before their images; lay them out again.
+            toolStrip1.PerformLayout();
             if (StartServices != null)
                 StartServices(this, EventArgs.Empty);
         }
