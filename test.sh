@@ -9,7 +9,7 @@ runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 passed=0; failed=0; status=0
 for dll in out/tests/*.Tests.dll; do
   log=$(mktemp)
-  MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$dll" -parallel none -noshadow >"$log" 2>&1 || status=1
+  MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono --debug "$runner" "$dll" -parallel none -noshadow >"$log" 2>&1 || status=1
   cat "$log"
   line=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' "$log" | tail -1)
   if [ -z "$line" ]; then status=1; failed=$((failed + 1)); rm -f "$log"; continue; fi

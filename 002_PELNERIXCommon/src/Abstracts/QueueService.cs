@@ -72,8 +72,8 @@ namespace PELNERIX.Common.Abstracts
                         }
                     }
                     _pendingQueue.Enqueue(input);
+                    StartWorkerThread();
                 }
-                StartWorkerThread();
             }
         }
         private void StartWorkerThread()
@@ -125,8 +125,16 @@ namespace PELNERIX.Common.Abstracts
                 }
             }
             
-            // The worker exits when the queue is empty; the next Enqueue starts a fresh one.
-            _isRunning = false;
+            // The worker exits when the queue is empty; the next Enqueue starts a fresh one. An
+            // item enqueued while it was ending (Enqueue saw it alive) gets a fresh one here.
+            lock (_pendingQueue)
+            {
+                bool more = _isRunning && _pendingQueue.Count > 0;
+                _isRunning = false;
+                _workerThread = null;
+                if (more)
+                    StartWorkerThread();
+            }
         }
         private void ProcessObject(object targetObject)
         {
