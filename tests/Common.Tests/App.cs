@@ -84,13 +84,7 @@ namespace PELNERIX.Common.Tests
             // The stand-in's times count from its first load, taken here.
             Base = DateTime.UtcNow;
             new GeteBayOfficialTimeCall(new ApiContext()).GeteBayOfficialTime();
-            // What CommonModuleInit loads from the program's folder, taken from beside the tests.
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            Type common = typeof(FileIO).Assembly.GetType("PELNERIX.Common.Helpers.EbayApiContext");
-            common.GetProperty("Keys").SetValue(null, new FileIO().LoadKeys(Path.Combine(dir, "eBayKeys.xml")));
-            XmlDocument countries = new XmlDocument();
-            countries.Load(Path.Combine(dir, "Countries.xml"));
-            typeof(CountryCodes).GetField("_countriesXmlDoc", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, countries);
+            PELNERIX.Tests.ProgramFiles.Load();
             // Message boxes (limits, errors) are noted and closed.
             new Thread(() =>
             {

@@ -72,12 +72,7 @@ namespace PELNERIX.SearchModule.Tests
             if (Ready.WaitOne(0)) return;
             Environment.SetEnvironmentVariable("PELNERIX_EBAY_DATA", Market);
             Write();
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            typeof(FileIO).Assembly.GetType("PELNERIX.Common.Helpers.EbayApiContext").GetProperty("Keys")
-                .SetValue(null, new FileIO().LoadKeys(Path.Combine(dir, "eBayKeys.xml")));
-            XmlDocument countries = new XmlDocument();
-            countries.Load(Path.Combine(dir, "Countries.xml"));
-            typeof(CountryCodes).GetField("_countriesXmlDoc", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, countries);
+            PELNERIX.Tests.ProgramFiles.Load();
             Common.Settings.Default.Reset();
             Common.Settings.Default.Ebay_Category_Version = "1";
             // Message boxes are noted and answered with the button named in Answer.
