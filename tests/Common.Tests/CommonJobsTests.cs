@@ -246,7 +246,7 @@ namespace PELNERIX.Common.Tests
         }
 
         [Fact]
-        public void SchedulerQueuesDueSearchesAndTriggersAboutToEndAndEndedAlerts()
+        public void SchedulerQueuesDueSearchesPastOneWithNoTermAndTriggersAboutToEndAndEndedAlerts()
         {
             using (App app = new App(Item("801", "Clock", "ann", "4", "end='" + In(100) + "'"), Item("802", "Watch", "ann", "4", "end='" + In(60) + "'"),
                 Item("803", "Widget", "ann", "2")))
@@ -263,7 +263,8 @@ namespace PELNERIX.Common.Tests
                 Search due = new Search { Title = "due", Term = "widget", Site = SiteCodeType.US, IsScheduled = true, LastRan = DateTime.Now.AddMinutes(-10) };
                 Search later = new Search { Title = "later", Term = "widget", Site = SiteCodeType.US, IsScheduled = true, LastRan = DateTime.Now };
                 Scheduler scheduler = app.Root.Services.Get<Scheduler>();
-                scheduler.Searches = new List<Search> { due, later };
+                // a new search scheduled before its term was typed is skipped, not a stop of the pass
+                scheduler.Searches = new List<Search> { new Search { Title = "no term", IsScheduled = true }, due, later };
                 scheduler.Start();
 
                 Assert.Equal("803", Wait(app.L.Searches, s => s == due).Results.Single().Id);

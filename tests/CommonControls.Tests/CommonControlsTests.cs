@@ -81,6 +81,11 @@ public class CommonControlsTests : IDisposable
         string stats = Find<Label>(view, "lblStatistics").Text;
         Assert.Contains("Sessions: 2", stats);
         Assert.Contains("Search Requests: 7 (2 this session)", stats);
+
+        // a request counted while the page is shown appears on the next click of Start
+        _stats.CurrentSessionStats.GetSearchResults++;
+        Button("Start").PerformClick();
+        Assert.Contains("Search Requests: 8 (3 this session)", Find<Label>(view, "lblStatistics").Text);
     }
 
     [Fact]
@@ -127,18 +132,46 @@ public class CommonControlsTests : IDisposable
     }
 
     [Fact]
-    public void ColumnClickSortsAndSecondClickReverses()
+    public void ColumnClickSortsByTheNumbersInTheCellsAndSecondClickReverses()
     {
-        ListView lv = ListView(ShowWatchList(Auction("a", 5), Auction("b", 10), Auction("c", 9)));
-        int bids = lv.Columns["clmBidCount"].Index;
+        AuctionItem a = Auction("a", 5), b = Auction("b", 10), c = Auction("c", 9);
+        a.CurrentPrice = "USD 200.00"; b.CurrentPrice = "USD 15.00"; c.CurrentPrice = "USD 1,300.00";
+        a.EndDate = DateTime.Now.AddDays(9); b.EndDate = DateTime.Now.AddDays(24); c.EndDate = DateTime.Now.AddHours(2);
+        ListView lv = ListView(ShowWatchList(a, b, c));
         MethodInfo click = typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
-        Func<string> order = () => string.Join(",", lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[bids].Text));
-        Assert.Equal("5,10,9", order());
+        Func<string, string> sortBy = column =>
+        {
+            click.Invoke(lv, new object[] { new ColumnClickEventArgs(lv.Columns[column].Index) });
+            return string.Join(",", lv.Items.Cast<ListViewItem>().Select(i => i.Tag));
+        };
+        Assert.Equal("b,a,c", sortBy("clmPrice"));
+        Assert.Equal("c,a,b", sortBy("clmPrice"));
+        // another column keeps the order, descending here
+        Assert.Equal("b,a,c", sortBy("clmTimeLeft"));
+        Assert.Equal("b,c,a", sortBy("clmBidCount"));
+        Assert.Equal("c,b,a", sortBy("clmTitle"));
+    }
 
-        click.Invoke(lv, new object[] { new ColumnClickEventArgs(bids) });
-        Assert.Equal("5,9,10", order());
-        click.Invoke(lv, new object[] { new ColumnClickEventArgs(bids) });
-        Assert.Equal("10,9,5", order());
+    [Fact]
+    public void GroupingSwitchedOffAndOnAgainGroupsTheRowsAddedMeanwhile()
+    {
+        bool saved = Settings.Default.GroupListedItems;
+        try
+        {
+            Settings.Default.GroupListedItems = true;
+            AuctionList list = ShowWatchList(Auction("a", 1), Auction("b", 2));
+            ListView lv = ListView(list);
+            FieldInfo settingUp = typeof(AuctionList).GetField("_settingUp", BindingFlags.NonPublic | BindingFlags.Instance);
+            Func<bool> built = () => lv.Items.Count == 2 && !(bool)settingUp.GetValue(list);
+            Action toggle = () => lv.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Group Items By End Date").PerformClick();
+            toggle();
+            Pump(() => built() && !lv.ShowGroups);
+            list.BeginPopulateListView();
+            Pump(built);
+            toggle();
+            Pump(() => built() && lv.ShowGroups && lv.Items.Cast<ListViewItem>().All(i => i.Group != null));
+        }
+        finally { Settings.Default.GroupListedItems = saved; }
     }
 
     [Fact]

@@ -257,7 +257,7 @@ namespace PELNERIX.Common.Services
 
                     Search searchInformation = this.Searches[i];
 
-                    if (searchInformation != null && searchInformation.IsScheduled && !searchInformation.Term.Trim().Equals(string.Empty))
+                    if (searchInformation != null && searchInformation.IsScheduled && !(searchInformation.Term ?? string.Empty).Trim().Equals(string.Empty))
                     {
                         DateTime autoRefresh = searchInformation.LastRan.AddSeconds(searchInformation.RepeatDuration.TotalSeconds);
 

@@ -1,15 +1,19 @@
 using System;
 using System.Collections;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace PELNERIX.CommonControls.Controls
 {
     /// <summary>
-    /// Orders list items by the text of the selected column: numerically when both are numbers,
-    /// else as text. SortOrder.None leaves the order unchanged.
+    /// Orders list items by the text of the selected column: numbers within the text (a price
+    /// "USD 120.00", a time left "9 days 23:59:30") by their value, the rest as text.
+    /// SortOrder.None leaves the order unchanged.
     /// </summary>
     public class ListViewDBufferSorter : IComparer
     {
+        // splits "USD 1,200.00" into "USD ", "1,200.00", "": numbers at the odd indexes
+        private static readonly Regex Numbers = new Regex(@"(\d+(?:[.,]\d+)*)");
         private int _selectedColumn;
         private SortOrder _sortOrder = SortOrder.None;
 
@@ -33,12 +37,17 @@ namespace PELNERIX.CommonControls.Controls
         public int Compare(object x, object y)
         {
             if (_sortOrder == SortOrder.None) return 0;
-            string textX = CellText((ListViewItem)x);
-            string textY = CellText((ListViewItem)y);
-            double numX, numY;
-            int result = double.TryParse(textX, out numX) && double.TryParse(textY, out numY)
-                ? numX.CompareTo(numY)
-                : String.Compare(textX, textY, StringComparison.CurrentCultureIgnoreCase);
+            string[] partsX = Numbers.Split(CellText((ListViewItem)x));
+            string[] partsY = Numbers.Split(CellText((ListViewItem)y));
+            int result = 0;
+            for (int i = 0; result == 0 && i < Math.Min(partsX.Length, partsY.Length); i++)
+            {
+                double numX, numY;
+                result = i % 2 == 1 && double.TryParse(partsX[i], out numX) && double.TryParse(partsY[i], out numY)
+                    ? numX.CompareTo(numY)
+                    : String.Compare(partsX[i], partsY[i], StringComparison.CurrentCultureIgnoreCase);
+            }
+            if (result == 0) result = partsX.Length.CompareTo(partsY.Length);
             return (_sortOrder == SortOrder.Descending) ? -result : result;
         }
 

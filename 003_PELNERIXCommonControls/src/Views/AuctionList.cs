@@ -259,8 +259,7 @@ namespace PELNERIX.CommonControls.Views
 		{
 			if(CreateMenu != null) CreateMenu(this, EventArgs.Empty);
 			lvResults.ShowGroups = Settings.Default.GroupListedItems;
-			// This list's own grouping change does not trigger a rebuild.
-			if(sender != this) BeginPopulateListView();
+			BeginPopulateListView();
 		}
 
 		[EventSubscription("topic://PELNERIX/WatchListUpdated", ThreadOption.UserInterface)]

@@ -7,7 +7,7 @@ namespace PELNERIX.CommonControls.Views
 {
     /// <summary>
     /// The start page: StartUpWorkItem writes the search and watch counts, and the usage
-    /// statistics are shown from StatCollection each time the page becomes visible.
+    /// statistics are shown from StatCollection each time the page is shown or becomes visible.
     /// </summary>
     [SmartPart]
     public partial class StartUpView : UserControl
@@ -31,7 +31,7 @@ namespace PELNERIX.CommonControls.Views
             if (Visible) ShowStatistics();
         }
 
-        private void ShowStatistics()
+        internal void ShowStatistics()
         {
             if (_statCollection == null) return;
             // totals include this session, whose own counts follow in brackets

@@ -116,6 +116,7 @@ namespace PELNERIX.CommonControls.WorkItems
                 view.StatCollection = (UsageStatsCollection)RootWorkItem.State["UsageStatistics"];
 
             UpdateControls();
+            view.ShowStatistics();
 
             //show newly created view in busiess layout block (target workspace above)
             workSpace.Show(view);
