@@ -7,7 +7,7 @@ namespace PELNERIX.CommonControls.Views
 {
     /// <summary>
     /// The start page: StartUpWorkItem writes the search and watch counts, and the usage
-    /// statistics are shown from StatCollection each time the page is shown or becomes visible.
+    /// statistics are shown from StatCollection each time StartUpWorkItem shows the page or it becomes visible.
     /// </summary>
     [SmartPart]
     public partial class StartUpView : UserControl
@@ -22,7 +22,7 @@ namespace PELNERIX.CommonControls.Views
         public UsageStatsCollection StatCollection
         {
             get { return _statCollection; }
-            set { _statCollection = value; ShowStatistics(); }
+            set { _statCollection = value; }
         }
 
         protected override void OnVisibleChanged(EventArgs e)
