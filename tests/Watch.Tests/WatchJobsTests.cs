@@ -102,6 +102,7 @@ namespace PELNERIX.WatchModule.Tests
 
                 app.Watch.AddAuctionsToWatch(Watched("Cams", "1"));
                 Select(nav, 2);
+                WatchListView cams = app.Part<WatchListView>("WatchList", "WatchListItem_Cams");
                 Link(Find<LinkLabel>(nav, "lbDeleteWatch"));
                 Box("Confirm Delete Watch Group");
                 Assert.Contains("Cams", app.Watch.WatchGroups.Cast<string>());
@@ -111,6 +112,26 @@ namespace PELNERIX.WatchModule.Tests
                 Box("Confirm Delete Watch Group");
                 Assert.Equal(new[] { "All Watched Auctions (0)", "Default (0)" }, Rows(nav));
                 Assert.Null(app.Part<WatchListView>("WatchList", "WatchListItem_Cams"));
+                Assert.DoesNotContain(cams, app.Shell.Right.SmartParts);
+                Assert.True(cams.IsDisposed);
+                ShowWatches(app);
+                Assert.Null(app.Part<WatchListView>("WatchList", "WatchListItem_Cams"));
+            }
+        }
+
+        [Fact]
+        public void ContextMenuDeleteLeavesTheAllRowAndItsWatches()
+        {
+            using (App app = new App(Item("1"), Item("2")))
+            {
+                app.Watch.AddWatchGroup("Cams");
+                app.Watch.AddAuctionsToWatch(Watched("Default", "1").Concat(Watched("Cams", "2")).ToArray());
+                WatchNavigator nav = ShowWatches(app);
+                Select(nav, 0);
+                App.Answer = DialogResult.OK;
+                Menu(Find<ListView>(nav, "lvWatches"), "Delete Watch");
+                Assert.Equal(2, app.Watch.WatchedAuctions.Count);
+                Assert.Equal(new[] { "Default", "Cams" }, app.Watch.WatchGroups.Cast<string>());
             }
         }
 
@@ -273,6 +294,23 @@ namespace PELNERIX.WatchModule.Tests
                 Write();
                 StartImport(app, "nobody");
                 Until(() => status.Text == "Error: The user name could not be found in the eBay database");
+            }
+        }
+
+        [Fact]
+        public void StoppedImportGoesNoFurtherBesideTheNextOne()
+        {
+            using (App app = new App())
+            {
+                WriteMarket("latency='800'", Bulk.Concat(new[] { Item("9") }).ToArray());
+                ImportSellerAuctions view = StartImport(app, "bulk");
+                Click(Find<Button>(view, "butStop"));
+                StartImport(app, "alice");
+                Label status = Find<Label>(view, "lblStatus");
+                Until(() => status.Text == "Import Finished For Seller 'alice' - 1 auctions imported");
+                Pump(2000);
+                Assert.Equal(2, app.Stats.GetSellerList);
+                Assert.Equal("Import Finished For Seller 'alice' - 1 auctions imported", status.Text);
             }
         }
 

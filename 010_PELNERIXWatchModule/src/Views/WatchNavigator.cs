@@ -190,6 +190,10 @@ namespace PELNERIX.WatchModule.Views
                 return;
 
             string group = (string)lvWatches.SelectedItems[0].Tag;
+            //can't delete the nongrouped collection
+            if (string.IsNullOrEmpty(group))
+                return;
+
             if (MessageBox.Show("Are you sure you wish to delete the watch group '" + group + "?", "Confirm Delete Watch Group", 
                 MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                 return;

@@ -25,6 +25,7 @@ namespace PELNERIX.WatchModule.WorkItems
         private WatchedAuctionsService _watchedAucitonService;
         private EbayWebQueueService _ebayWebQueueService;
         private bool _isImporting;
+        private FullSellerDetail _importRequest;
 
         #endregion
         #region properties
@@ -75,6 +76,8 @@ namespace PELNERIX.WatchModule.WorkItems
         [EventSubscription("topic://PELNERIX/ImportBySellerIDFinished",ThreadOption.UserInterface)]
         public void OnImportBySellerIDFinished(object sender, DataEventArgs<FullSellerDetail> e)
         {
+            // Pages of an import that was stopped and replaced by a newer one are dropped.
+            if (e.Data != _importRequest) return;
             // Checked before the error and completion checks, so a full watch list ends the import
             // even on a page that would finish it.
             if (this.WatchedAuctionService.FreeSpaces <= 0)
@@ -165,14 +168,16 @@ namespace PELNERIX.WatchModule.WorkItems
             // The request starts without a page number set here; each completed page raises it by
             // one.
             FullSellerDetail req = new FullSellerDetail(sellerName, 1000000);
+            _importRequest = req;
             EbayWebQueueService.Enqueue(req);
             IsImporting = true;
             ImportSellerView.Status = "Import Started for seller " + sellerName;
-            // The name is taken out here and put back at the front when the first page returns
-            // without error.
+            // A saved name is moved to the front here; a new one is added when the first page
+            // returns without error.
             if (Common.Settings.Default.Seller_Names.Contains(sellerName))
             {
                Common.Settings.Default.Seller_Names.Remove(sellerName);
+               Common.Settings.Default.Seller_Names.Insert(0, sellerName);
             }
 
         }

@@ -96,11 +96,15 @@ namespace PELNERIX.WatchModule.WorkItems
                     IWatchListView view = Items.Get<IWatchListView>(ViewName + e.Data);
                     if (view != null)
                     {
-                        this.Workspace.Hide(view);
+                        this.Workspace.Close(view);
                         Items.Remove(view);
                         view.ListVisible = false;
+                        ((System.Windows.Forms.Control)view).Dispose();
                         view = null;
                     }
+                    // A deleted group must not be reopened by the next Run.
+                    if (e.Data.Equals(RootWorkItem.State["SelectedWatchGroup"]))
+                        RootWorkItem.State["SelectedWatchGroup"] = string.Empty;
                 
             }
             catch (Exception) { }
