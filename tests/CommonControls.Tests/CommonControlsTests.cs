@@ -5,6 +5,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Services;
+using Microsoft.Practices.CompositeUI.SmartParts;
+using Microsoft.Practices.CompositeUI.Utility;
 using Microsoft.Practices.CompositeUI.WinForms;
 using PELNERIX.Common;
 using PELNERIX.Common.DataObjects;
@@ -86,6 +88,16 @@ public class CommonControlsTests : IDisposable
         _stats.CurrentSessionStats.GetSearchResults++;
         Button("Start").PerformClick();
         Assert.Contains("Search Requests: 8 (3 this session)", Find<Label>(view, "lblStatistics").Text);
+    }
+
+    [Fact]
+    public void PartActivatedBeforeTheStartPageFirstRunsLeavesItToItsRun()
+    {
+        // the shell shows the browser before the start page's first run
+        var startUp = _root.WorkItems.AddNew<StartUpWorkItem>("StartUpNotRun");
+        startUp.OnSmartPartActivated(this, new DataEventArgs<WorkspaceEventArgs>(new WorkspaceEventArgs(new Panel())));
+        startUp.Run(_root.Workspaces["RightWorkSpace"]);
+        Assert.True(startUp.Items.Get<StartUpView>("StartUpView").Visible);
     }
 
     [Fact]
@@ -172,6 +184,21 @@ public class CommonControlsTests : IDisposable
             Pump(() => built() && lv.ShowGroups && lv.Items.Cast<ListViewItem>().All(i => i.Group != null));
         }
         finally { Settings.Default.GroupListedItems = saved; }
+    }
+
+    [Fact]
+    public void ListRebuiltWhileServicesAreStoppedKeepsItsColumnsAndRows()
+    {
+        AuctionList list = ShowWatchList(Auction("a", 5));
+        ListView lv = ListView(list);
+        int columns = lv.Columns.Count;
+        FieldInfo settingUp = typeof(AuctionList).GetField("_settingUp", BindingFlags.NonPublic | BindingFlags.Instance);
+        list.OnStopServices(this, EventArgs.Empty);
+        list.BeginPopulateListView();
+        Pump(() => !(bool)settingUp.GetValue(list));
+        list.OnStartServices(this, EventArgs.Empty);
+        Assert.Equal(columns, lv.Columns.Count);
+        Assert.Equal("5", lv.Items.Cast<ListViewItem>().Single().SubItems[lv.Columns["clmBidCount"].Index].Text);
     }
 
     [Fact]

@@ -189,6 +189,8 @@ namespace PELNERIX.AuctionDetailModule.WorkItems
             {
                 RootWorkItem.UIExtensionSites["ShellToolStrip"].Remove(o);
             }
+            RootWorkItem.Commands["ShowDetailsViews"].RemoveInvoker(_toolBarObjects[1], "Click");
+            RootWorkItem.Commands["CloseAllDetailViews"].RemoveInvoker(_toolBarObjects[2], "Click");
             // Cleared so the next Run builds fresh buttons instead of re-adding removed ones.
             _toolBarObjects = null;
 

@@ -325,10 +325,7 @@ namespace PELNERIX.CommonControls.Views
 					ch.Width = ci.Width;
 					clms.Add(ch);
 				}
-				// While services are stopped no columns are added, yet rows are still mapped
-				// below.
-				if(!_servicesStopped) 
-					this.Invoke(acd, new object[] { clms.ToArray() });
+				this.Invoke(acd, new object[] { clms.ToArray() });
 
 				if(Auctions != null)
 				{
@@ -407,9 +404,8 @@ namespace PELNERIX.CommonControls.Views
 			li.ImageIndex           = ImageService.GetImageIndex(item.ImageURL);
 			li.BackColor            = GetListItemBackGroudColor(item);
 
-            // Only a newly created row is added to the list, marshalled to the UI thread. While
-            // services are stopped the row stays in the map but not in the list.
-            if (newListItem && !_servicesStopped) this.Invoke(new AddToListDelegate(AddToList), new object[] { li, item.EndDate });
+            // Only a newly created row is added to the list, marshalled to the UI thread.
+            if (newListItem) this.Invoke(new AddToListDelegate(AddToList), new object[] { li, item.EndDate });
 		}
 
 		/// <summary>
@@ -435,10 +431,9 @@ namespace PELNERIX.CommonControls.Views
 			// group and no day distance is computed.
 			if(DateTime.Compare(endDate, DateTime.Now) < 1) { lvItem.Group = lvResults.Groups["lvgEnded"]; return; }
 			
-			// Day distance is approximated as Year*365 + DayOfYear, which counts calendar days
-			// rather than 24-hour spans. For example, day 103 against today's day 100 of the same
-			// year gives 3, so the item goes to "Group_3".
-			int daysAway = endDate.Year * 365 + endDate.DayOfYear - (DateTime.Now.Year * 365 + DateTime.Now.DayOfYear);
+			// Day distance counts calendar days rather than 24-hour spans. For example, three days
+			// after today gives 3, so the item goes to "Group_3".
+			int daysAway = (endDate.Date - DateTime.Now.Date).Days;
 			if(daysAway == 0) lvItem.Group = lvResults.Groups["lvgToday"];
 			if(daysAway == 1) lvItem.Group = lvResults.Groups["lvgTomorrow"];
 			// Two to six days away get one group per distance, created on first use and headed
@@ -497,6 +492,8 @@ namespace PELNERIX.CommonControls.Views
 
 		private void UpdateTimeLeft()
 		{
+			// Like timer1_Tick, skipped while the worker thread rebuilds the columns and the map.
+			if(_settingUp) return;
 			ListViewItem.ListViewSubItem lvsi = null;
 			int clmTimeLeftDisplayIndex       = lvResults.Columns["clmTimeLeft"].Index;
 			Rectangle clmTimeLeftBounds;
@@ -700,12 +697,12 @@ namespace PELNERIX.CommonControls.Views
 				e.Graphics.DrawString(TextL1, fntCapt, System.Drawing.SystemBrushes.ControlText, new PointF(4, textMarginY));
 				Size ppq = TextRenderer.MeasureText(TextL1, fntCapt);
 				TextL1 = " (Selected) ";
-				e.Graphics.DrawString(TextL1, fntText, new SolidBrush(System.Drawing.Color.Blue), new PointF(s12.Width, textMarginY));
+				e.Graphics.DrawString(TextL1, fntText, System.Drawing.Brushes.Blue, new PointF(s12.Width, textMarginY));
 				TextL1 = " (Triggered) ";
-				e.Graphics.DrawString(TextL1, fntText, new SolidBrush(System.Drawing.Color.Red), new PointF(s12.Width + s22.Width + 4, textMarginY));
+				e.Graphics.DrawString(TextL1, fntText, System.Drawing.Brushes.Red, new PointF(s12.Width + s22.Width + 4, textMarginY));
 				textMarginY += ppq.Height + 1;
 
-				e.Graphics.DrawLine(new System.Drawing.Pen(SystemBrushes.ControlDarkDark), new Point(4, textMarginY), new Point(e.Bounds.Width - 4, textMarginY));
+				e.Graphics.DrawLine(SystemPens.ControlDarkDark, new Point(4, textMarginY), new Point(e.Bounds.Width - 4, textMarginY));
 				textMarginY += 4;
 				Size width = new Size((e.Bounds.Width - 12) / 3, 2 * ppq.Height + 2 * ppq.Height);
 								
@@ -718,17 +715,18 @@ namespace PELNERIX.CommonControls.Views
 													  new Rectangle(4                , textMarginY + ppq.Height + ppq.Height, width.Width, ppq.Height),
 													  new Rectangle(    width.Width + 4, textMarginY + ppq.Height + ppq.Height, width.Width, ppq.Height)};
 
-				SolidBrush sb;
+				Brush sb;
 				// Set alerts fill the eight layout slots in enum order. An alert is drawn red only
 				// when all of its bits are triggered, otherwise blue.
 				foreach(Enums.AuctionAlerts aa in Enum.GetValues(typeof(Enums.AuctionAlerts)))
 				{
 					if(aa != 0 && _auctionUnderMouse.AlertSet(aa))
 					{
-						sb = ((int)aa & _auctionUnderMouse.AlertsTriggered) == (int)aa ? new SolidBrush(System.Drawing.Color.Red) : new SolidBrush(System.Drawing.Color.Blue);
+						sb = ((int)aa & _auctionUnderMouse.AlertsTriggered) == (int)aa ? System.Drawing.Brushes.Red : System.Drawing.Brushes.Blue;
 						e.Graphics.DrawString(Transform.AuctionAlertToString(aa), fntText, sb, layout[i++], sf);
 					}
 				}
+				sf.Dispose();
 			}
 			fntCapt.Dispose(); fntText.Dispose(); e.Graphics.Dispose();
 		}
