@@ -137,5 +137,40 @@ namespace PELNERIX.Ticker.Tests
             item("closeToolStripMenuItem").PerformClick();
             Assert.False(Form.Visible);
         }
+
+        [Fact]
+        public void AScrollerWhoseLoopFailsNoLongerReportsRunning()
+        {
+            TextScroller scroller = new TextScroller { Size = Size.Empty };
+            scroller.Start();
+            ((System.Threading.Thread)typeof(TextScroller).GetField("_workerProcess", Any).GetValue(scroller)).Join(2000);
+            Assert.False((bool)typeof(TextScroller).GetField("_isRunning", Any).GetValue(scroller));
+        }
+
+        [Fact]
+        public void TheStripNeverShowsAHalfDrawnPass()
+        {
+            Ticker.Run();
+            Scroller.ScrollSpeed = ScrollSpeeds.Fast;
+            Scroller.AddMessage(new MessageItem(null, new string('i', 8000)) { OffSett = 1 });
+            System.Threading.Thread.Sleep(100);
+            Rectangle strip = Scroller.RectangleToScreen(Scroller.ClientRectangle);
+            int blank = 0;
+            // The pointer stops on the message: the next pass clears the buffer, then renders the
+            // highlighted image, which each copy to the screen must show.
+            Call(Scroller, "OnMouseEnter", EventArgs.Empty);
+            Call(Scroller, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 50, 5, 0));
+            using (Bitmap row = new Bitmap(strip.Width, 1))
+            using (Graphics g = Graphics.FromImage(row))
+            {
+                for (int i = 0; i < 100; i++)
+                {
+                    Call(Scroller, "DrawControl");
+                    g.CopyFromScreen(strip.X, strip.Y + 10, 0, 0, row.Size);
+                    if (Enumerable.Range(0, row.Width).All(x => row.GetPixel(x, 0).ToArgb() == Scroller.BackColor.ToArgb())) blank++;
+                }
+            }
+            Assert.Equal(0, blank);
+        }
     }
 }

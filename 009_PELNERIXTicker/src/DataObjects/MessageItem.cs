@@ -145,6 +145,8 @@ namespace PELNERIX.Ticker.DataObjects
             Graphics imgGraphics = Graphics.FromImage(img);
 
             var displaySize = imgGraphics.MeasureString(Text, font);
+            imgGraphics.Dispose();
+            img.Dispose();
 
             // The icon takes a 16 by 16 cell at the left, so text with a measured width of 80
             // gives a 96 pixel wide image.

@@ -30,6 +30,7 @@ namespace PELNERIX.Ticker.Views
 
         private List<MessageItem> _messages;
         private Bitmap _backBuffer;
+        private object _bufferLock = new object();
         private bool _isRunning = false;
         private bool _firstRun = true;
         private bool _mouseOver = false;
@@ -84,9 +85,12 @@ namespace PELNERIX.Ticker.Views
         private void TextScroller_Resize(object sender, EventArgs e)
         {
             // The running loop holds a Graphics on the old bitmap. Dropping the buffer and
-            // restarting makes the next Run allocate one at the new client size.
+            // restarting makes the next Run allocate one at the new client size; the old one is
+            // disposed once the loop has stopped.
+            Bitmap oldBuffer = _backBuffer;
             _backBuffer = null;
             Restart();
+            if (oldBuffer != null) { oldBuffer.Dispose(); }
         }
 
         #endregion
@@ -124,7 +128,8 @@ namespace PELNERIX.Ticker.Views
             if (_messages == null) { _messages = new List<MessageItem>(); }
             if (!_messages.Contains(message))
             {
-                _messages.Add(message);
+                // The lock keeps the worker from enumerating the list while it changes.
+                lock (_bufferLock) { _messages.Add(message); }
 
                 if (_isRunning)
                 {
@@ -270,53 +275,58 @@ namespace PELNERIX.Ticker.Views
             try
             {
                 drawDelegate = new DrawControlDelegate(DrawControl);
-                graphics = Graphics.FromImage(BackBuffer);
+                lock (_bufferLock) { graphics = Graphics.FromImage(BackBuffer); }
                 bool highLight = false;
                 int imageWidth = 0;
                 while (_isRunning)
                 {
-                    graphics.Clear(BackColor);
-                    foreach (MessageItem msg in _messages)
+                    // The UI thread copies the buffer under the same lock, so it never sees a
+                    // half drawn pass.
+                    lock (_bufferLock)
                     {
-                        highLight = false;
-                        imageWidth = highLight ? msg.HighlightImageWidth : msg.ImageWidth;
-
-                        // While the pointer is over the strip nothing moves, so the message under
-                        // it stays clickable.
-                        if (!_mouseOver)
+                        graphics.Clear(BackColor);
+                        foreach (MessageItem msg in _messages)
                         {
-                            msg.OffSett = msg.OffSett - 1;
-                        }
+                            highLight = false;
+                            imageWidth = highLight ? msg.HighlightImageWidth : msg.ImageWidth;
 
-                        // A message whose right edge has passed the left edge goes to the back of
-                        // the row. If the row fits inside the control, it restarts past the total
-                        // message width. Example: width 300, _maxMessageLength 250, image 100
-                        // gives 450. Otherwise it restarts at the row's end; _loopWidth 700 gives
-                        // 600.
-                        if (msg.OffSett < imageWidth * -1)
-                        {
-                            if (_loopWidth == ClientRectangle.Width)
+                            // While the pointer is over the strip nothing moves, so the message under
+                            // it stays clickable.
+                            if (!_mouseOver)
                             {
-                                msg.OffSett = (_loopWidth + _maxMessageLength) - imageWidth;
+                                msg.OffSett = msg.OffSett - 1;
                             }
-                            else
-                            {
-                                msg.OffSett = _loopWidth - imageWidth;
-                            }
-                        }
 
-                        if (msg.OffSett < ClientRectangle.Width)
-                        {
-                            if (_mouseOver) 
+                            // A message whose right edge has passed the left edge goes to the back of
+                            // the row. If the row fits inside the control, it restarts past the total
+                            // message width. Example: width 300, _maxMessageLength 250, image 100
+                            // gives 450. Otherwise it restarts at the row's end; _loopWidth 700 gives
+                            // 600.
+                            if (msg.OffSett < imageWidth * -1)
                             {
-                                highLight = HitTest(_mousePos, msg);
+                                if (_loopWidth == ClientRectangle.Width)
+                                {
+                                    msg.OffSett = (_loopWidth + _maxMessageLength) - imageWidth;
+                                }
+                                else
+                                {
+                                    msg.OffSett = _loopWidth - imageWidth;
+                                }
                             }
-                            graphics.DrawImage(msg.GetDisplayImage(highLight), new Point(msg.OffSett, 0));
-                        }
 
-                        // Leaving early lets Stop, which waits for this thread to end, return
-                        // without finishing the pass.
-                        if (!_isRunning) { break; }
+                            if (msg.OffSett < ClientRectangle.Width)
+                            {
+                                if (_mouseOver) 
+                                {
+                                    highLight = HitTest(_mousePos, msg);
+                                }
+                                graphics.DrawImage(msg.GetDisplayImage(highLight), new Point(msg.OffSett, 0));
+                            }
+
+                            // Leaving early lets Stop, which waits for this thread to end, return
+                            // without finishing the pass.
+                            if (!_isRunning) { break; }
+                        }
                     }
 
                     if (!_isRunning) { break; }
@@ -326,7 +336,7 @@ namespace PELNERIX.Ticker.Views
                     Thread.Sleep((int)ScrollSpeed);              
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { _isRunning = false; }
             finally 
             {
                 if (graphics != null)
@@ -345,7 +355,7 @@ namespace PELNERIX.Ticker.Views
                 if (!_isRunning) { return; }
                 gfx = CreateGraphics();
                 gfx.SmoothingMode = SmoothingMode.HighSpeed;
-                gfx.DrawImageUnscaled(BackBuffer, new Point(0, 0));
+                lock (_bufferLock) { gfx.DrawImageUnscaled(BackBuffer, new Point(0, 0)); }
                 gfx.Dispose();
             }
             catch (Exception) { }
