@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using eBay.Service.Core.Soap;
+using PELNERIX.Common.Abstracts;
 using PELNERIX.Common.DataObjects;
 using PELNERIX.Common.Helpers;
 using PELNERIX.Common.Services;
@@ -273,6 +275,81 @@ namespace PELNERIX.Common.Tests
                 Assert.DoesNotContain(later, app.L.Searches);
                 Assert.Equal(0, soon.AlertsPendingNotification);
             }
+        }
+
+        [Fact]
+        public void SchedulerSetsTheNextRunOfADueSearchOneIntervalAway()
+        {
+            using (App app = new App())
+            {
+                Held held = new Held();
+                Search due = new Search { Title = "due", Term = "widget", IsScheduled = true, RepeatDuration = TimeSpan.FromMinutes(1) };
+                Scheduler scheduler = app.Root.Services.Get<Scheduler>();
+                scheduler.EbayWebQueueService = held;
+                scheduler.Searches = new List<Search> { due };
+                DateTime before = DateTime.Now;
+                scheduler.Start();
+
+                Until(() => { lock (held.Items) return held.Items.Contains(due); });
+                Assert.InRange(due.LastRan, before, DateTime.Now);
+            }
+        }
+
+        /// <summary>Notes what the scheduler queues and runs none of it.</summary>
+        private class Held : EbayWebQueueService
+        {
+            public readonly List<object> Items = new List<object>();
+            public Held() : base(1, new UsageStats()) { }
+            public override void HandleObjectProcess(object targetObject) { lock (Items) Items.Add(targetObject); }
+        }
+
+        /// <summary>Notes how many numbers run at once and any all-done alert raised while one still runs; odd numbers take no time.</summary>
+        private class Counting : QueueService
+        {
+            public int Running, Most, Done, EarlyAlerts, Wait;
+            public Counting(int maxThreads) : base(maxThreads)
+            {
+                StatusAlert += (sender, e) => { if (e.Data == string.Empty && Running > 0) Interlocked.Increment(ref EarlyAlerts); };
+            }
+            public override void HandleObjectProcess(object targetObject)
+            {
+                if ((int)targetObject % 2 == 0)
+                {
+                    int running = Interlocked.Increment(ref Running);
+                    lock (this) Most = Math.Max(Most, running);
+                    Thread.Sleep(Wait);
+                    Interlocked.Decrement(ref Running);
+                }
+                Interlocked.Increment(ref Done);
+            }
+        }
+
+        [Fact]
+        public void QueueKeepsToItsThreadLimitAndSaysAllDoneOnlyWhenAllAre()
+        {
+            Counting queue = new Counting(1) { Wait = 150 };
+            queue.Enqueue(0);
+            queue.Enqueue(2);
+            queue.Enqueue(4);
+            Until(() => queue.Done == 3);
+            Assert.Equal(1, queue.Most);
+
+            // a worker started while the last run's item is still processing
+            queue.Enqueue(6);
+            Until(() => queue.Running == 1);
+            queue.Enqueue(8);
+            Until(() => queue.Done == 5);
+            Assert.Equal(1, queue.Most);
+
+            // a quick item done while a slow one still runs
+            queue = new Counting(2) { Wait = 30 };
+            for (int i = 0; i < 50; i++, Thread.Sleep(40))
+            {
+                queue.Enqueue(2 * i);
+                queue.Enqueue(2 * i + 1);
+            }
+            Until(() => queue.Done == 100);
+            Assert.Equal(0, queue.EarlyAlerts);
         }
 
         [Fact]

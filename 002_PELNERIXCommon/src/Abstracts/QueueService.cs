@@ -81,9 +81,6 @@ namespace PELNERIX.Common.Abstracts
             if (_workerThread == null || !_workerThread.IsAlive)
             {
                 _workerThread = new Thread(new ThreadStart(Run));
-                // Resets the count whenever a new worker starts, even if processing threads from
-                // the last run are still active.
-                _activeThreads = 0;
                 _isRunning = true;
                 _workerThread.Start();
             }
@@ -99,9 +96,7 @@ namespace PELNERIX.Common.Abstracts
         {
             while (_pendingQueue.Count > 0 && _isRunning)
             {
-                // Allows up to maxThreads + 1 concurrent processors, since it waits only while the
-                // count exceeds the limit.
-                while (_activeThreads > _maxThreads && _isRunning)
+                while (_activeThreads >= _maxThreads && _isRunning)
                 {
                     Thread.Sleep(100);
                 }
@@ -113,10 +108,8 @@ namespace PELNERIX.Common.Abstracts
                     if (obj != null)
                     {
                         Thread thread = new Thread(this.ProcessObject);
+                        Interlocked.Increment(ref _activeThreads);
                         thread.Start(obj);
-                        // Incremented after Start, and decremented on other threads without
-                        // Interlocked, so the count can drift.
-                        _activeThreads++;
                     }
                     if (StatusAlert != null)
                     {
@@ -150,7 +143,7 @@ namespace PELNERIX.Common.Abstracts
                 ErrorHandler.OnError(new Exception("Error: Method 'QueueService.ProcessObject' has failed.", e), Enums.ErrorLevel.Fatal);
             }
             // Runs even when processing fails, since the exception is caught above.
-            _activeThreads--;
+            Interlocked.Decrement(ref _activeThreads);
             try
             {
                 if (_pendingQueue.Count == 0 && _activeThreads <= 0 && StatusAlert != null)

@@ -121,19 +121,20 @@ namespace PELNERIX.Common.Services
 
         public void AddScheduledCallBack(ScheduledCallbackObject callBackObject)
         {
-            if (!this._scheduledCallBacks.Contains(callBackObject))
+            lock (this._scheduledCallBacks)
             {
-                this._scheduledCallBacks.Add(callBackObject);
+                if (!this._scheduledCallBacks.Contains(callBackObject))
+                {
+                    this._scheduledCallBacks.Add(callBackObject);
+                }
             }
         }
 
         public void RemovedScheduledCallBack(ScheduledCallbackObject callBackObject)
         {
-            if (this._scheduledCallBacks.Contains(callBackObject))
+            lock (this._scheduledCallBacks)
             {
-                // Only the removal is locked; the worker thread reads and removes without this
-                // lock.
-                lock (this._scheduledCallBacks)
+                if (this._scheduledCallBacks.Contains(callBackObject))
                 {
                     this._scheduledCallBacks.Remove(callBackObject);
                 }
@@ -219,14 +220,15 @@ namespace PELNERIX.Common.Services
                         break;
                     }
 
-                    ScheduledCallbackObject callBackObject = this._scheduledCallBacks[i];
+                    ScheduledCallbackObject callBackObject;
+                    lock (this._scheduledCallBacks) callBackObject = i < this._scheduledCallBacks.Count ? this._scheduledCallBacks[i] : null;
 
                     // Due when the scheduled time is now or earlier; the entry is removed before
                     // the call so a throwing callback does not fire again on every pass.
-                    if (callBackObject.CallBackAt.CompareTo(DateTime.Now) < 1)
+                    if (callBackObject != null && callBackObject.CallBackAt.CompareTo(DateTime.Now) < 1)
                     {
                         ScheduledCallbackObject.ScheduledCallBack callback = callBackObject.CallBackDelegate;
-                        this._scheduledCallBacks.Remove(callBackObject);
+                        lock (this._scheduledCallBacks) this._scheduledCallBacks.Remove(callBackObject);
                         callback();
                     }
                 }
@@ -263,9 +265,7 @@ namespace PELNERIX.Common.Services
 
                         if (DateTime.Compare(autoRefresh, DateTime.Now) <= 0)
                         {
-                            // LastRan is set one full interval ahead, so with a 60 second repeat
-                            // the next run is about 120 seconds away, not 60.
-                            searchInformation.LastRan = DateTime.Now.AddSeconds(searchInformation.RepeatDuration.TotalSeconds);
+                            searchInformation.LastRan = DateTime.Now;
                             this.EbayWebQueueService.Enqueue(searchInformation);
                         }
                     }
