@@ -166,6 +166,18 @@ namespace PELNERIX.Common.Tests
         }
 
         [Fact]
+        public void SellerEventsPassOverAWatchedAuctionWithNoSellerYet()
+        {
+            using (App app = new App(Item("511", "Jug", "sue", "8", "changed='" + In(-5) + "'")))
+            {
+                AuctionItem jug = new AuctionItem { Id = "511", Seller = "sue", HasFullDetail = true };
+                app.Watch.AddAuctionsToWatch(new[] { new AuctionItem { Id = "510", HasFullDetail = true }, jug });
+                app.Queue.Enqueue(new SellerEvents(DateTime.Now.AddMinutes(-1), "sue"));
+                Until(() => jug.CurrentPrice == "USD 8.00");
+            }
+        }
+
+        [Fact]
         public void WatchGroupsAndTheWatchListAddMergeAndRemove()
         {
             using (App app = new App())
@@ -192,6 +204,17 @@ namespace PELNERIX.Common.Tests
                 watch.RemoveWatchGroup("Default");
                 Assert.Equal(new[] { "Default" }, watch.WatchGroups.Cast<string>());
                 Assert.Empty(watch.WatchedAuctions);
+            }
+        }
+
+        [Fact]
+        public void DeletingAWatchGroupKeepsTheAuctionsWithNoGroup()
+        {
+            using (App app = new App())
+            {
+                app.Watch.AddAuctionsToWatch(new[] { new AuctionItem { Id = "611", WatchGroup = "g4", HasFullDetail = true }, new AuctionItem { Id = "612", HasFullDetail = true } });
+                app.Watch.RemoveWatchGroup("g4");
+                Assert.Equal(new[] { "612" }, app.Watch.WatchedAuctions.Select(a => a.Id));
             }
         }
 
@@ -407,6 +430,7 @@ namespace PELNERIX.Common.Tests
             Assert.Equal(0, stats.GetDateRangeStats(first, first).GetSearchResults);
             Assert.Equal(7, stats.GetDateRangeStats(first, DateTime.Now.AddSeconds(1)).GetSearchResults);
             Assert.Equal(0, stats.GetDateRangeStats(first.AddDays(-2), first.AddDays(-1)).GetSearchResults);
+            Assert.Equal(new long[] { 2, 0 }, new[] { stats.GetDateRangeStats(first, DateTime.Now.AddSeconds(1)).Sessions, stats.GetDateRangeStats(first, first).Sessions });
         }
     }
 }

@@ -58,16 +58,15 @@ namespace PELNERIX.Common.DataObjects
         public ColumnInfo(string concatValues)
         {
             string[] values = concatValues.Split(new char[] { ',' });
-            // A bad field count is only logged; fewer than four fields then fails on the indexing
-            // below.
-            if (values.Length != 4)
+            // Fewer than four fields cannot be read; commas beyond three belong to the display text.
+            if (values.Length < 4)
             {
-                ErrorHandler.OnError(new Exception("Error: Method 'Common.DataObjects.ColumnInfo' constructor has failed. The received data string is not of the correct format."), Enums.ErrorLevel.Log);
+                throw new Exception("Error: Method 'Common.DataObjects.ColumnInfo' constructor has failed. The received data string is not of the correct format.");
             }
             this.Name = values[0];
-            this.DisplayText = values[1];
-            this.Width = int.Parse(values[2]);
-            this.DisplayIndex = int.Parse(values[3]);
+            this.DisplayText = String.Join(",", values, 1, values.Length - 3);
+            this.Width = int.Parse(values[values.Length - 2]);
+            this.DisplayIndex = int.Parse(values[values.Length - 1]);
         }
 
         #endregion

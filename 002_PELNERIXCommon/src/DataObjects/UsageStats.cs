@@ -39,6 +39,7 @@ namespace PELNERIX.Common.DataObjects
         public UsageStats GetDateRangeStats(DateTime startDate, DateTime endDate)
         {
             UsageStats stats = new UsageStats();
+            stats.Sessions = 0;
 
             foreach (UsageStats item in this)
             {

@@ -17,7 +17,8 @@ namespace PELNERIX.Common.Helpers
         public static List<ColumnInfo> StringCollectionToColumnInfo(StringCollection col)
         { 
             // Each entry must be "name,display text,width,display index"; the ColumnInfo
-            // constructor parses it and throws on a non-numeric width or index.
+            // constructor parses it and throws on fewer than four fields or a non-numeric width or
+            // index.
             List<ColumnInfo> columnInfoCollection = new List<ColumnInfo>();
             foreach (string s in col)
             { 
@@ -37,7 +38,7 @@ namespace PELNERIX.Common.Helpers
             foreach (ColumnInfo colInfo in columnInfoList)
             { 
                 // ColumnInfo.ToString writes the same four comma-separated fields the string
-                // constructor reads, so a saved layout round-trips unless a field itself holds a
+                // constructor reads, so a saved layout round-trips unless the name itself holds a
                 // comma.
                 stringCollection.Add(colInfo.ToString());
             }

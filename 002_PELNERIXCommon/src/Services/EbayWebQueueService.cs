@@ -462,10 +462,11 @@ namespace PELNERIX.Common.Services
                 {
                     call.PriceRangeFilter = new PriceRangeFilterType();
                     call.PriceRangeFilter.MinPrice = new AmountType();
-                    call.PriceRangeFilter.MaxPrice = new AmountType();
 
                     call.PriceRangeFilter.MinPrice.Value = search.PriceFrom;
-                    call.PriceRangeFilter.MaxPrice.Value = search.PriceTo;
+                    // No maximum is sent when none is set; a maximum of 0 would match nothing.
+                    if (search.PriceTo > 0)
+                        call.PriceRangeFilter.MaxPrice = new AmountType { Value = search.PriceTo };
                 }
 
                 //Add location filter

@@ -207,7 +207,7 @@ namespace PELNERIX.Common.Services
                 Directory.CreateDirectory(path);
             
             Regex r = new Regex("[^a-zA-Z0-9]");
-            path += r.Replace(thisURI.AbsolutePath, "_");
+            path += r.Replace(thisURI.Host + thisURI.PathAndQuery, "_");
 
             return path;
         }

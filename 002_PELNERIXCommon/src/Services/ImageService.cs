@@ -122,7 +122,8 @@ namespace PELNERIX.Common.Services
                 bitmapIn = new Bitmap(32, 32);
             }
             else
-                bitmapIn = new Bitmap(bitmapIn, new Size(32, 32));
+                using (Bitmap loaded = bitmapIn)
+                    bitmapIn = new Bitmap(loaded, new Size(32, 32));
 
             int index;
 

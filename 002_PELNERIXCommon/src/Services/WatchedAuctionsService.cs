@@ -182,7 +182,7 @@ namespace PELNERIX.Common.Services
                 List<AuctionItem> sellerAuctions = new List<AuctionItem>();
                 foreach (AuctionItem auctionItem in WatchedAuctions)
                 {
-                    if (auctionItem.Seller.Equals(sellerName))
+                    if (String.Equals(auctionItem.Seller, sellerName))
                     {
                         sellerAuctions.Add(auctionItem);
                     }
@@ -207,7 +207,7 @@ namespace PELNERIX.Common.Services
                 if (String.IsNullOrEmpty(groupName))
                 {
                     // This returns the live list itself, not a copy. Callers that modify the list
-                    // while iterating must copy it first, as RemoveWatchGroup does with ToArray.
+                    // while iterating must copy it first, for example with ToArray.
                     return WatchedAuctions;
                 }
 
@@ -328,6 +328,10 @@ namespace PELNERIX.Common.Services
                             {
                                 hasChanged = true;
                                 watchedAuction.WatchGroup = auction.WatchGroup;
+                                if (!String.IsNullOrEmpty(auction.WatchGroup) && !this.WatchGroups.Contains(auction.WatchGroup))
+                                {
+                                    AddWatchGroup(auction.WatchGroup);
+                                }
                             }
                         }
                     }
@@ -428,11 +432,10 @@ namespace PELNERIX.Common.Services
                     WatchGroupDeleted(this, new DataEventArgs<string>(groupName));
                 }
 
-                // GetAuctionsByGroup also returns auctions with no group, so those are removed
-                // along with the group's own auctions. An empty or null name would select every
-                // watched auction. RemoveAuctionsFromWatch raises WatchListUpdated itself when it
-                // removes anything, so it is raised here only when nothing was removed.
-                if (!RemoveAuctionsFromWatch(GetAuctionsByGroup(groupName).ToArray()) && WatchListUpdated != null)
+                // Only the group's own auctions are removed; auctions with no group stay.
+                // RemoveAuctionsFromWatch raises WatchListUpdated itself when it removes anything,
+                // so it is raised here only when nothing was removed.
+                if (!RemoveAuctionsFromWatch(WatchedAuctions.FindAll(a => !String.IsNullOrEmpty(a.WatchGroup) && a.WatchGroup.Equals(groupName)).ToArray()) && WatchListUpdated != null)
                 {
                     WatchListUpdated(this, new EventArgs());
                 }

@@ -85,11 +85,11 @@ namespace PELNERIX.Common.Services
                 WebRequest newRequest = WebRequest.Create(imageURLpair.Url);
                 newRequest.Timeout = Settings.Default.ConectionTimeOut;
 
-                WebResponse newResponse = newRequest.GetResponse();
-
-                Stream rsStream = newResponse.GetResponseStream();
-
-                imageURLpair.Image = new System.Drawing.Bitmap(rsStream);
+                // The image is copied so the response and its stream can be closed.
+                using (WebResponse newResponse = newRequest.GetResponse())
+                using (Stream rsStream = newResponse.GetResponseStream())
+                using (System.Drawing.Bitmap streamed = new System.Drawing.Bitmap(rsStream))
+                    imageURLpair.Image = new System.Drawing.Bitmap(streamed);
 
                 if (ImageRetreived != null)
                 {
