@@ -58,10 +58,11 @@ namespace PELNERIX.Common.DataObjects
         public ColumnInfo(string concatValues)
         {
             string[] values = concatValues.Split(new char[] { ',' });
-            // Fewer than four fields cannot be read; commas beyond three belong to the display text.
+            // Commas beyond three belong to the display text; fewer than four fields are logged and
+            // then fail below.
             if (values.Length < 4)
             {
-                throw new Exception("Error: Method 'Common.DataObjects.ColumnInfo' constructor has failed. The received data string is not of the correct format.");
+                ErrorHandler.OnError(new Exception("Error: Method 'Common.DataObjects.ColumnInfo' constructor has failed. The received data string is not of the correct format."), Enums.ErrorLevel.Log);
             }
             this.Name = values[0];
             this.DisplayText = String.Join(",", values, 1, values.Length - 3);
