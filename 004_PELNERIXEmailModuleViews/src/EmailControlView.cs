@@ -49,8 +49,8 @@ namespace PELNERIX.EmailModule.Views
         }
 
         /// <summary>
-        /// Only checks for an "@". Duplicates are ignored silently, and the change reaches
-        /// Settings.Default.Recipients in memory but is only written to disk by Save.
+        /// Only checks for an "@". Duplicates are ignored silently, and the change stays in the
+        /// list box until Save copies it to Settings.Default.Recipients; Reset drops it.
         /// </summary>
         private void butAddEmail_Click(object sender, EventArgs e)
         {
@@ -63,10 +63,9 @@ namespace PELNERIX.EmailModule.Views
             {
                 MessageBox.Show("The entered email address is not valid. Please insert a valid email address and try again", "No Email Address Entered", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
-            else if (!Settings.Default.Recipients.Contains(item))
+            else if (!this.lbRecipients.Items.Contains(item))
             {
-                Settings.Default.Recipients.Add(item);
-                this.PopulateRecipientsListBox();
+                this.lbRecipients.Items.Add(item);
             }
         }
 
@@ -74,13 +73,14 @@ namespace PELNERIX.EmailModule.Views
         {
             if (this.lbRecipients.SelectedItems.Count != 0)
             {
-                // Removes from the settings list, not the list box, so SelectedItems stays stable
-                // while it is enumerated. The box is rebuilt once afterwards.
-                foreach (string item in this.lbRecipients.SelectedItems)
+                // Removes from the list box only, so Reset can still undo it; the selection is
+                // copied first because removing items changes SelectedItems.
+                string[] items = new string[this.lbRecipients.SelectedItems.Count];
+                this.lbRecipients.SelectedItems.CopyTo(items, 0);
+                foreach (string item in items)
                 {
-                    Settings.Default.Recipients.Remove(item);
+                    this.lbRecipients.Items.Remove(item);
                 }
-                this.PopulateRecipientsListBox();
             }
         }
 

@@ -192,6 +192,25 @@ namespace PELNERIX.EmailModule.Tests
         }
 
         [Fact]
+        public void ResetUndoesRecipientsAddedOrRemovedSinceTheLastSave()
+        {
+            using (App app = new App())
+            {
+                EmailControlView view = app.Open();
+                ListBox box = Find<ListBox>(view, "lbRecipients");
+                Find<TextBox>(view, "txtNewEmail").Text = "cy@example.org";
+                Click(view, "butAddEmail");
+                box.SelectedItem = "ann@example.org";
+                Click(view, "butRemoveEmail");
+                Assert.Equal(new[] { "bob@example.org", "cy@example.org" }, box.Items.Cast<string>());
+                Click(view, "butReset");
+                Click(view, "butSave");
+                Assert.Equal(new[] { "ann@example.org", "bob@example.org" }, box.Items.Cast<string>());
+                Assert.Equal(new[] { "ann@example.org", "bob@example.org" }, Settings.Default.Recipients.Cast<string>());
+            }
+        }
+
+        [Fact]
         public void TheQueueIsSentEveryRepeatDurationAndAtOnceWhenTheDurationChanges()
         {
             using (App app = new App(s => s.RepeatDuration = 1))

@@ -46,7 +46,7 @@ namespace PELNERIX.SearchModule.Tests
         {
             int runs = Runs(s);
             Click(Details(s), "butSearchNow");
-            Until(() => Runs(s) > runs);
+            Until(() => Runs(s) > runs && On(() => Find<Button>(Details(s), "butSearchNow").Enabled));
             Until(() => Listed(s) == s.Results.Count);
         }
 
@@ -142,6 +142,26 @@ namespace PELNERIX.SearchModule.Tests
             Menu("Clear All Results");
             Assert.Empty(kite.Results);
             Assert.Equal(kite.Title + " (0)", Label(kite));
+        }
+
+        [Fact]
+        public void AFailedSearchFreesOnlyItsOwnPanel()
+        {
+            Write(Item("1001", "Glass vase", "kim", "20"));
+            Search slow = New("vase"), bad = New("glass");
+            bad.Category = new Category { ID = "999", Name = "Gone", Site = bad.Site };
+            File.WriteAllText(Market, File.ReadAllText(Market).Replace("<Marketplace ", "<Marketplace latency='2000' "));
+            int runs = Runs(slow);
+            Click(Details(slow), "butSearchNow");
+            System.Threading.Thread.Sleep(500);
+            Write(Item("1001", "Glass vase", "kim", "20"));
+            lock (Boxes) Boxes.Clear();
+            Click(Details(bad), "butSearchNow");
+            Until(() => { lock (Boxes) return Boxes.Count > 0; });
+
+            Assert.True(On(() => Find<Button>(Details(bad), "butSearchNow").Enabled));
+            Assert.False(On(() => Find<Button>(Details(slow), "butSearchNow").Enabled));
+            Until(() => Runs(slow) > runs && On(() => Find<Button>(Details(slow), "butSearchNow").Enabled));
         }
 
         [Theory]

@@ -128,8 +128,8 @@ namespace PELNERIX.SearchModule.Views
         #endregion
 
         /// <summary>
-        /// ID "0" means top-level categories, which go under the All Categories root. Any other
-        /// parent must already be in NodeMap.
+        /// ID "0" means top-level categories, which go under the All Categories root. Children of
+        /// a parent no longer in NodeMap (the map was reset meanwhile) are dropped.
         /// </summary>
         private void PopulateCategoryTree(Category category)
         {
@@ -137,6 +137,8 @@ namespace PELNERIX.SearchModule.Views
 
             if (category.ID == "0")
                 nodes = tvCategotySelector.Nodes[0].Nodes;
+            else if (this.NodeMap[category.ID] == null)
+                return;
             else
                 nodes = ((TreeNode)this.NodeMap[category.ID]).Nodes;
 

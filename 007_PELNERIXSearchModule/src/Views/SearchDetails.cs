@@ -77,6 +77,12 @@ namespace PELNERIX.SearchModule.Views
         [EventSubscription("topic://PELNERIX/SearchFailed", ThreadOption.UserInterface)]
         public void OnSearchFailed(object sender, DataEventArgs<Search> e)
         {
+            // Every open panel hears this topic, so only the failed search's own panel reacts.
+            if (e.Data != Search)
+            {
+                return;
+            }
+
             EnableButtons(true);
 
             AlerterService.StatusAlert(Search.Title + " - Search Failed");
@@ -600,8 +606,8 @@ namespace PELNERIX.SearchModule.Views
 
         private void txtSearchTerm_KeyUp(object sender, KeyEventArgs e)
         {
-            // Enter in the term box runs the search straight away.
-            if (e.KeyCode == Keys.Return)
+            // Enter in the term box runs the search straight away, unless it is already queued.
+            if (e.KeyCode == Keys.Return && butSearchNow.Enabled)
             {
                 SearchNow();
             }

@@ -46,7 +46,7 @@ namespace PELNERIX.SearchModule.Views
         public void OnSearchDetailChanged(object sender, DataEventArgs<Search> e)
         {
             if (!e.Data.Equals(this.Search)) { return; }
-            titleControl1.TitleText = this.Search.Title;
+            titleControl1.TitleText = "Search: - " + this.Search.Title;
         }
         #endregion
     }
