@@ -22,7 +22,7 @@ namespace PELNERIX.WatchModule.WorkItems
         #region members
         private Microsoft.Practices.CompositeUI.SmartParts.IWorkspace _targetWorkSpace;
         private IImportAuctionsBySellerView _importSellerView;
-        private WatchedAuctionsService _watchedAucitonService;
+        private WatchedAuctionsService _watchedAuctionService;
         private EbayWebQueueService _ebayWebQueueService;
         private bool _isImporting;
         private FullSellerDetail _importRequest;
@@ -43,8 +43,8 @@ namespace PELNERIX.WatchModule.WorkItems
         [ServiceDependency]
         public WatchedAuctionsService WatchedAuctionService
         {
-          get { return _watchedAucitonService; }
-          set { _watchedAucitonService = value; }
+          get { return _watchedAuctionService; }
+          set { _watchedAuctionService = value; }
         }
         [ServiceDependency]
         public EbayWebQueueService EbayWebQueueService
