@@ -86,8 +86,8 @@ namespace PELNERIX.WatchModule.Views
             ListViewItem item = null;
 
             //All items
-            int ccnt = WatchedAuctionsService.GetAuctionsByGroup(null).Count;  
-            string allitems = string.Format("All Watched Auctions ({0})",ccnt > 200 ? "200+" : ccnt.ToString());
+            int count = WatchedAuctionsService.GetAuctionsByGroup(null).Count;  
+            string allitems = string.Format("All Watched Auctions ({0})",count > 200 ? "200+" : count.ToString());
             item = new ListViewItem(allitems);
             // The empty Tag marks the all row; the delete and add-by-id handlers test for it.
             item.Tag = string.Empty;
@@ -101,8 +101,8 @@ namespace PELNERIX.WatchModule.Views
             // Grouped customized watch list items
             foreach (string groupName in WatchedAuctionsService.WatchGroups)
             {
-                ccnt = WatchedAuctionsService.GetAuctionsByGroup(groupName).Count;
-                item = new ListViewItem(string.Format("{0} ({1})",groupName,ccnt > 200 ? "200+" : ccnt.ToString()));
+                count = WatchedAuctionsService.GetAuctionsByGroup(groupName).Count;
+                item = new ListViewItem(string.Format("{0} ({1})",groupName,count > 200 ? "200+" : count.ToString()));
                 lvWatches.Items.Add(item); //note: this must be called before the descendant properties are updated
                 item.ImageIndex = 0;
                 item.Tag = groupName;
