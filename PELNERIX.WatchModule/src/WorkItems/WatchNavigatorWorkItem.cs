@@ -36,14 +36,14 @@ namespace PELNERIX.WatchModule.WorkItems
 
         // EventSubscriptionAttribute identifies a method as an event handler  
         [EventSubscription("topic://PELNERIX/WatchListUpdated", ThreadOption.UserInterface)]
-        public void OnAuctionAddedToWatch(object sender, EventArgs e)
+        public void OnWatchListUpdated(object sender, EventArgs e)
         {
             // A list change may arrive before Run has created the view; then there is nothing to
             // refresh.
-            WatchNavigator watch = base.Items.Get<WatchNavigator>(ViewName);
-            if (watch != null)
+            WatchNavigator view = base.Items.Get<WatchNavigator>(ViewName);
+            if (view != null)
             {
-                watch.PopulateListView();
+                view.PopulateListView();
             }
         }
         
