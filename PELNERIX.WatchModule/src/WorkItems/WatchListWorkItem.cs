@@ -66,7 +66,7 @@ namespace PELNERIX.WatchModule.WorkItems
             IWatchListView view;
             foreach (string watchGroup in WatchedAuctionsService.WatchGroups)
             {
-                view = (IWatchListView)Items.Get<IWatchListView>(ViewName + watchGroup);
+                view = Items.Get<IWatchListView>(ViewName + watchGroup);
                 if (view != null)
                 {
                     // Only the activated group's view stays visible; the others hide their lists.
@@ -161,7 +161,7 @@ namespace PELNERIX.WatchModule.WorkItems
             // selected.
             foreach (string watchGroup in WatchedAuctionsService.WatchGroups)
             {
-                view = (IWatchListView)Items.Get<IWatchListView>(ViewName + watchGroup);
+                view = Items.Get<IWatchListView>(ViewName + watchGroup);
                 if (view != null)
                 {
                     view.Auctions = WatchedAuctionsService.GetAuctionsByGroup(watchGroup);
