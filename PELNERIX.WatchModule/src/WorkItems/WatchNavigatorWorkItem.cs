@@ -10,10 +10,8 @@ namespace PELNERIX.WatchModule.WorkItems
 {
     public class WatchNavigatorWorkItem : WorkItem
     {
-        // Fields
         private const string ViewName = "WatchNavigatorView";
 
-        // Methods
         public void Run(IWorkspace workSpace)
         {
             // Reuses the view stored under ViewName, so repeated Run calls show one shared
