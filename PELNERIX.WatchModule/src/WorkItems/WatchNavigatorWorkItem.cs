@@ -16,15 +16,15 @@ namespace PELNERIX.WatchModule.WorkItems
         {
             // Reuses the view stored under ViewName, so repeated Run calls show one shared
             // instance.
-            WatchNavigator view = base.Items.Get<WatchNavigator>(ViewName);
+            WatchNavigator view = Items.Get<WatchNavigator>(ViewName);
             if (view == null)
             {
-                view = base.Items.AddNew<WatchNavigator>(ViewName);
+                view = Items.AddNew<WatchNavigator>(ViewName);
                 // Creates a link between the parts (WatchNavigator's link to seller) with the commands
-                base.RootWorkItem.Commands["ShowImportBySellerView"].AddInvoker(view.llbImportBySellerId, "Click");
+                RootWorkItem.Commands["ShowImportBySellerView"].AddInvoker(view.llbImportBySellerId, "Click");
                 // Invokers are wired only when the view is first created, so rerunning never
                 // attaches a second Click handler to either link.
-                base.RootWorkItem.Commands["ClearAllWatchedItems"].AddInvoker(view.lbClearWatches, "Click");
+                RootWorkItem.Commands["ClearAllWatchedItems"].AddInvoker(view.lbClearWatches, "Click");
 
             }
             // Refreshes on every Run, including reuse of an existing view.
@@ -38,7 +38,7 @@ namespace PELNERIX.WatchModule.WorkItems
         {
             // A list change may arrive before Run has created the view; then there is nothing to
             // refresh.
-            WatchNavigator view = base.Items.Get<WatchNavigator>(ViewName);
+            WatchNavigator view = Items.Get<WatchNavigator>(ViewName);
             if (view != null)
             {
                 view.PopulateListView();
