@@ -15,7 +15,6 @@ namespace PELNERIX.AuctionDetailModule.Views
         private TitleControl titleControl1;
         internal TabWorkspace tabWorkspace1;
 
-        //=================================================================================================================
         public AuctionDetailTabs()
         {
             InitializeComponent();
