@@ -157,7 +157,7 @@ namespace PELNERIX.AuctionDetailModule.WorkItems
                 ToolStripSeparator ts = new ToolStripSeparator();
                 ToolStripButton detailsButton = null;
                 detailsButton = new ToolStripButton("Details");
-                detailsButton.Image = (Image)RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Tablet16x16.bmp");
+                detailsButton.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Tablet16x16.bmp");
                 detailsButton.ToolTipText = "View The Auction Detail Views";
                 detailsButton.Checked = true;
                 RootWorkItem.Commands["ShowDetailsViews"].AddInvoker(detailsButton, "Click");
@@ -165,7 +165,7 @@ namespace PELNERIX.AuctionDetailModule.WorkItems
 
                 ToolStripButton closeButton = new ToolStripButton("Close All");
                 closeButton.ToolTipText = "Close All Auction Detail Views";
-                closeButton.Image = (Image)RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("TabletCross16x16.bmp");
+                closeButton.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("TabletCross16x16.bmp");
                 RootWorkItem.Commands["CloseAllDetailViews"].AddInvoker(closeButton, "Click");
                 _toolBarObjects = new object[] { ts, detailsButton, closeButton};
             }
