@@ -37,7 +37,7 @@ namespace PELNERIX.EmailModule.Views
         /// </summary>
         private void ApplyTimeSpanToDDLs(TimeSpan duration)
         {
-            if (duration.TotalSeconds < (double)Settings.Default.MinRepeatDuration)
+            if (duration.TotalSeconds < Settings.Default.MinRepeatDuration)
             {
                 duration = new TimeSpan(0, 0, 0, Settings.Default.MinRepeatDuration);
             }
@@ -166,7 +166,7 @@ namespace PELNERIX.EmailModule.Views
         private void RepeatDurationDDL_SelectedIndexChanged(object sender, EventArgs e)
         {
             TimeSpan span = this.GetDDLTime();
-            if (span.TotalSeconds < (double)Settings.Default.MinRepeatDuration)
+            if (span.TotalSeconds < Settings.Default.MinRepeatDuration)
             {
                 span = new TimeSpan(0, 0, Settings.Default.MinRepeatDuration);
                 this.ApplyTimeSpanToDDLs(span);
@@ -216,7 +216,7 @@ namespace PELNERIX.EmailModule.Views
                 DateTime lastChecked = Settings.Default.LastChecked;
                 this.txtLastChecked.Text = Transform.DateToString(lastChecked);
                 // If this throws, txtNextCheck keeps its previous text.
-                this.txtNextCheck.Text = Transform.DateToString(lastChecked.AddSeconds((double)Settings.Default.RepeatDuration));
+                this.txtNextCheck.Text = Transform.DateToString(lastChecked.AddSeconds(Settings.Default.RepeatDuration));
             }
             catch (Exception)
             {
