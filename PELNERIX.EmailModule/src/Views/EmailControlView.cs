@@ -140,7 +140,7 @@ namespace PELNERIX.EmailModule.Views
             {
                 this.ddlMinutes.Items.Add(i);
             }
-            for (int j = 0; j < 0x18; j++)
+            for (int j = 0; j < 24; j++)
             {
                 this.ddlHours.Items.Add(j);
             }
