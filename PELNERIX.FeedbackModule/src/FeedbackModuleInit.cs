@@ -5,7 +5,6 @@ using Microsoft.Practices.CompositeUI.Commands;
 using System.Windows.Forms;
 using PELNERIX.Common;
 using PELNERIX.Common.Helpers;
-using System.Drawing;
 
 namespace PELNERIX.FeedbackModule
 {
@@ -89,7 +88,7 @@ namespace PELNERIX.FeedbackModule
 
             //create the push button
             toolBarButton = new ToolStripButton("Feedback");
-            toolBarButton.Image = (Image)RootWorkItem.Services
+            toolBarButton.Image = RootWorkItem.Services
                                 .Get<PELNERIX.Common.Services.ImageService>()
                                 .GetEmbeddedImage("Email16x16.bmp");
 
@@ -117,7 +116,7 @@ namespace PELNERIX.FeedbackModule
             toolStripMenuItem = new ToolStripMenuItem("Feedback Viewer");
             // Uses the same image, command and extra Click handler as the toolbar button, so the
             // View menu entry acts like the button.
-            toolStripMenuItem.Image = (Image)RootWorkItem.Services
+            toolStripMenuItem.Image = RootWorkItem.Services
                                 .Get<PELNERIX.Common.Services.ImageService>()
                                 .GetEmbeddedImage("Email16x16.bmp");
             //add the menu item directly into the RootWorkItem shell for display.
