@@ -118,7 +118,7 @@ namespace PELNERIX.AuctionDetailModule.WorkItems
         [EventSubscription("topic://PELNERIX/CloseDetailView")]
         public void OnCloseDetailView(object sender, DataEventArgs<string> e)
         {
-            RemoveView(Items.Get<AuctionDetailView>(AuctionDetailWorkItem.DetailViewName + e.Data));
+            RemoveView(Items.Get<AuctionDetailView>(DetailViewName + e.Data));
         }
         public void ClearAllDetailViews()
         {
