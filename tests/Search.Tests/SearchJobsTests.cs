@@ -281,7 +281,7 @@ namespace PELNERIX.SearchModule.Tests
             Click(Details(s), "butChangeCategory");
             CategorySelector view = Root.WorkItems.Get<CategorySelectorWorkItem>("CategorySelector").Items.Get<CategorySelector>("CategorySelectorView");
             Assert.Same(view, Shown);
-            TreeView tree = Find<TreeView>(view, "tvCategotySelector");
+            TreeView tree = Find<TreeView>(view, "tvCategorySelector");
             Func<Func<TreeNodeCollection>, string[]> names = nodes => On(() => nodes().Cast<TreeNode>().Select(n => n.Text).ToArray());
             Until(() => names(() => tree.Nodes[0].Nodes).SequenceEqual(new[] { "Books", "Cameras" }));
             TreeNode cameras = On(() => tree.Nodes[0].Nodes[1]);

@@ -21,7 +21,7 @@ namespace PELNERIX.SearchModule.Views
             this.pbFlag = new System.Windows.Forms.PictureBox();
             this.label1 = new System.Windows.Forms.Label();
             this.butOK = new System.Windows.Forms.Button();
-            this.tvCategotySelector = new System.Windows.Forms.TreeView();
+            this.tvCategorySelector = new System.Windows.Forms.TreeView();
             this.lblSite = new System.Windows.Forms.Label();
             this.butCancel = new System.Windows.Forms.Button();
             this.titleControl1 = new PELNERIX.CommonControls.Views.TitleControl();
@@ -36,7 +36,7 @@ namespace PELNERIX.SearchModule.Views
             this.groupBox1.Controls.Add(this.pbFlag);
             this.groupBox1.Controls.Add(this.label1);
             this.groupBox1.Controls.Add(this.butOK);
-            this.groupBox1.Controls.Add(this.tvCategotySelector);
+            this.groupBox1.Controls.Add(this.tvCategorySelector);
             this.groupBox1.Controls.Add(this.lblSite);
             this.groupBox1.Controls.Add(this.butCancel);
             this.groupBox1.Location = new System.Drawing.Point(95, 41);
@@ -75,15 +75,15 @@ namespace PELNERIX.SearchModule.Views
             this.butOK.UseVisualStyleBackColor = false;
             this.butOK.Click += new System.EventHandler(this.butOK_Click);
             // 
-            // tvCategotySelector
+            // tvCategorySelector
             // 
-            this.tvCategotySelector.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)));
-            this.tvCategotySelector.Location = new System.Drawing.Point(28, 81);
-            this.tvCategotySelector.Name = "tvCategotySelector";
-            this.tvCategotySelector.Size = new System.Drawing.Size(346, 255);
-            this.tvCategotySelector.TabIndex = 2;
-            this.tvCategotySelector.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvCategotySelector_AfterSelect);
-            this.tvCategotySelector.AfterExpand += new System.Windows.Forms.TreeViewEventHandler(this.tvCategotySelector_AfterExpand);
+            this.tvCategorySelector.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)));
+            this.tvCategorySelector.Location = new System.Drawing.Point(28, 81);
+            this.tvCategorySelector.Name = "tvCategorySelector";
+            this.tvCategorySelector.Size = new System.Drawing.Size(346, 255);
+            this.tvCategorySelector.TabIndex = 2;
+            this.tvCategorySelector.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvCategorySelector_AfterSelect);
+            this.tvCategorySelector.AfterExpand += new System.Windows.Forms.TreeViewEventHandler(this.tvCategorySelector_AfterExpand);
             // 
             // lblSite
             // 
@@ -138,7 +138,7 @@ namespace PELNERIX.SearchModule.Views
 
         #endregion
 
-        private System.Windows.Forms.TreeView tvCategotySelector;
+        private System.Windows.Forms.TreeView tvCategorySelector;
         private System.Windows.Forms.Button butOK;
         private System.Windows.Forms.Button butCancel;
         private System.Windows.Forms.Label lblSite;

@@ -86,10 +86,10 @@ namespace PELNERIX.SearchModule.Views
             base.OnLoad(e);
             _site = this.Search.Site;
 
-            tvCategotySelector.Nodes.Add(new TreeNode(ALL_CATEGORIES_TEXT));
-            tvCategotySelector.Nodes[0].Nodes.Add(new TreeNode(LOADING_TEXT));
+            tvCategorySelector.Nodes.Add(new TreeNode(ALL_CATEGORIES_TEXT));
+            tvCategorySelector.Nodes[0].Nodes.Add(new TreeNode(LOADING_TEXT));
 
-            tvCategotySelector.Nodes[0].Expand();
+            tvCategorySelector.Nodes[0].Expand();
 
             this.CategoryService.BeginLoadCategories(_site);
 
@@ -122,7 +122,7 @@ namespace PELNERIX.SearchModule.Views
         {
             //Clear out the node map
             this._nodeMap = null;
-            tvCategotySelector.Nodes.Clear();
+            tvCategorySelector.Nodes.Clear();
             OnLoad(e);
         }
         #endregion
@@ -136,7 +136,7 @@ namespace PELNERIX.SearchModule.Views
             TreeNodeCollection nodes;
 
             if (category.ID == "0")
-                nodes = tvCategotySelector.Nodes[0].Nodes;
+                nodes = tvCategorySelector.Nodes[0].Nodes;
             else if (this.NodeMap[category.ID] == null)
                 return;
             else
@@ -185,7 +185,7 @@ namespace PELNERIX.SearchModule.Views
             return newNode;
         }
 
-        private void tvCategotySelector_AfterExpand(object sender, TreeViewEventArgs e)
+        private void tvCategorySelector_AfterExpand(object sender, TreeViewEventArgs e)
         {
             // The root's children come from BeginLoadCategories. The request key joins the site
             // and the tag, for example site US with tag 123 gives US123.
@@ -195,7 +195,7 @@ namespace PELNERIX.SearchModule.Views
             }
         }
 
-        private void tvCategotySelector_AfterSelect(object sender, TreeViewEventArgs e)
+        private void tvCategorySelector_AfterSelect(object sender, TreeViewEventArgs e)
         {
             // Only the root and placeholders lack a Tag, so selecting a placeholder keeps the
             // previous choice.
