@@ -76,7 +76,7 @@ namespace PELNERIX.SearchModule
         {
             ToolStripButton toolStripButton = null;
             toolStripButton = new ToolStripButton("Searches");
-            toolStripButton.Image = (Image)RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Search16x16.bmp");
+            toolStripButton.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Search16x16.bmp");
             toolStripButton.ToolTipText = "View Your Saved Searches";
             // The command invoker runs "ShowSearchViews" on click, and the extra Click handler
             // below also lets the common controls controller react to the same click.
@@ -94,28 +94,28 @@ namespace PELNERIX.SearchModule
             ToolStripMenuItem newMenuItem = null;
 
             ToolStripMenuItem webMenuItem = new ToolStripMenuItem("Searches");
-            webMenuItem.Image = (Image)RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Search16x16.bmp");
+            webMenuItem.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Search16x16.bmp");
             
             newMenuItem = new ToolStripMenuItem("Create New");
-            newMenuItem.Image = (Image)RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Add16x16.bmp");
+            newMenuItem.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Add16x16.bmp");
             // The command name is spelled "NewSearh" here and must match that registration
             // exactly, or this menu item is not bound.
             RootWorkItem.Commands["NewSearh"].AddInvoker(newMenuItem, "Click");
             webMenuItem.DropDownItems.Add(newMenuItem);
 
             newMenuItem = new ToolStripMenuItem("Execute All");
-            newMenuItem.Image = (Image)RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Search16x16.bmp");
+            newMenuItem.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Search16x16.bmp");
             RootWorkItem.Commands["SearchAllNow"].AddInvoker(newMenuItem, "Click");
             webMenuItem.DropDownItems.Add(newMenuItem); 
 
 
             newMenuItem = new ToolStripMenuItem("Clear All Results");
-            newMenuItem.Image = (Image)RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Erase16x16.bmp");
+            newMenuItem.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Erase16x16.bmp");
             RootWorkItem.Commands["ClearAllSearchResults"].AddInvoker(newMenuItem, "Click");
             webMenuItem.DropDownItems.Add(newMenuItem);
 
             newMenuItem = new ToolStripMenuItem("Select Result List Columns");
-            newMenuItem.Image = (Image)RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Tool16x16.bmp");
+            newMenuItem.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Tool16x16.bmp");
             RootWorkItem.Commands["SelectSearchListColumns"].AddInvoker(newMenuItem, "Click");
             webMenuItem.DropDownItems.Add(newMenuItem); 
             
@@ -126,7 +126,7 @@ namespace PELNERIX.SearchModule
             // The View menu entry reuses the toolbar's "ShowSearchViews" command and click
             // handler, so both open the saved searches list in the same way.
             newMenuItem = new ToolStripMenuItem("Searches");
-            newMenuItem.Image = (Image)RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Search16x16.bmp");
+            newMenuItem.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Search16x16.bmp");
             RootWorkItem.UIExtensionSites["viewToolStripMenuItem"].Add(newMenuItem);
             newMenuItem.Click += new EventHandler(this.RootWorkItem.Items.Get<PELNERIX.CommonControls.CommonControlsController>("CommonControlsController").OnToolBarButtonClick);
             RootWorkItem.Commands["ShowSearchViews"].AddInvoker(newMenuItem, "Click");

@@ -93,7 +93,7 @@ namespace PELNERIX.SearchModule.Views
 
             this.CategoryService.BeginLoadCategories(_site);
 
-            pbFlag.Image = (System.Drawing.Image)ImageService.GetFlag(this.Search.Site);
+            pbFlag.Image = ImageService.GetFlag(this.Search.Site);
         }
 
         #region EventBroker

@@ -328,7 +328,7 @@ namespace PELNERIX.SearchModule.Views
                 return;
             }
 
-            ((QueueService)EbayWebQueueService).Enqueue(Search);
+            EbayWebQueueService.Enqueue(Search);
             // The buttons stay disabled until the queue service publishes SearchDetailChanged for
             // this search or SearchFailed arrives.
             EnableButtons(false);

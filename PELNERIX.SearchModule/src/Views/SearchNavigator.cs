@@ -62,7 +62,7 @@ namespace PELNERIX.SearchModule.Views
             {
                 // Items are matched with Equals, not by reference; only the first match is
                 // relabelled.
-                if (  ((Search)(item.Tag)).Equals((Search)e.Data))
+                if (  ((Search)(item.Tag)).Equals(e.Data))
                 {
                     // Label is the title plus the result count in brackets, e.g. "Camera" with 3
                     // results shows "Camera (3)".
@@ -82,7 +82,7 @@ namespace PELNERIX.SearchModule.Views
             //then select the newly added searh
             foreach (ListViewItem item in lvSearches.Items)
             {
-                if (((Search)(item.Tag)).Equals((Search)e.Data))
+                if (((Search)(item.Tag)).Equals(e.Data))
                 {
                     // Runs after the rebuild, since the rebuild discards any earlier selection.
                     item.Selected = true;
