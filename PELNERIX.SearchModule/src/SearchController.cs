@@ -103,19 +103,19 @@ namespace PELNERIX.SearchModule
         [EventSubscription("topic://PELNERIX/ShowCategorySelector")]
         public void OnChangeSearchCategory(object sender, DataEventArgs<Search> e)
         {
-            CategorySelectorWorkItem ws = RootWorkItem.WorkItems.Get<CategorySelectorWorkItem>("CategorySelector");
+            CategorySelectorWorkItem selector = RootWorkItem.WorkItems.Get<CategorySelectorWorkItem>("CategorySelector");
 
-            if (ws == null)
+            if (selector == null)
             {
-                ws = new CategorySelectorWorkItem();
-                RootWorkItem.WorkItems.Add(ws, "CategorySelector");
+                selector = new CategorySelectorWorkItem();
+                RootWorkItem.WorkItems.Add(selector, "CategorySelector");
             }
 
             // The shared "CategorySelector" work item is retargeted to the incoming search each
             // time, so one selector serves every search.
-            ws.Search = e.Data;
+            selector.Search = e.Data;
 
-            ws.Run(RootWorkItem.Workspaces["RightWorkSpace"]);
+            selector.Run(RootWorkItem.Workspaces["RightWorkSpace"]);
 
             RootWorkItem.Services.Get<AlerterService>().StatusAlert(e.Data.Site + " - Category Selector (Activated)");
         }
@@ -185,10 +185,10 @@ namespace PELNERIX.SearchModule
 
             // The navigator is kept in Items, not WorkItems, so it is looked up and added through
             // that collection.
-            SearchNavigatorWorkItem searches = RootWorkItem.Items.Get<SearchNavigatorWorkItem>("SearchNavigator") ??
+            SearchNavigatorWorkItem navigator = RootWorkItem.Items.Get<SearchNavigatorWorkItem>("SearchNavigator") ??
                 RootWorkItem.Items.AddNew<SearchNavigatorWorkItem>("SearchNavigator");
 
-            searches.Run(RootWorkItem.Workspaces["LeftWorkSpace"]);
+            navigator.Run(RootWorkItem.Workspaces["LeftWorkSpace"]);
 
             Search selectedSearch = RootWorkItem.State["SelectedSearch"] as Search;
 

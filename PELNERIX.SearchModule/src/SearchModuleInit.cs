@@ -93,35 +93,35 @@ namespace PELNERIX.SearchModule
         {
             ToolStripMenuItem newMenuItem = null;
 
-            ToolStripMenuItem webMenuItem = new ToolStripMenuItem("Searches");
-            webMenuItem.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Search16x16.bmp");
+            ToolStripMenuItem searchesMenuItem = new ToolStripMenuItem("Searches");
+            searchesMenuItem.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Search16x16.bmp");
             
             newMenuItem = new ToolStripMenuItem("Create New");
             newMenuItem.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Add16x16.bmp");
             // The command name is spelled "NewSearh" here and must match that registration
             // exactly, or this menu item is not bound.
             RootWorkItem.Commands["NewSearh"].AddInvoker(newMenuItem, "Click");
-            webMenuItem.DropDownItems.Add(newMenuItem);
+            searchesMenuItem.DropDownItems.Add(newMenuItem);
 
             newMenuItem = new ToolStripMenuItem("Execute All");
             newMenuItem.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Search16x16.bmp");
             RootWorkItem.Commands["SearchAllNow"].AddInvoker(newMenuItem, "Click");
-            webMenuItem.DropDownItems.Add(newMenuItem); 
+            searchesMenuItem.DropDownItems.Add(newMenuItem); 
 
 
             newMenuItem = new ToolStripMenuItem("Clear All Results");
             newMenuItem.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Erase16x16.bmp");
             RootWorkItem.Commands["ClearAllSearchResults"].AddInvoker(newMenuItem, "Click");
-            webMenuItem.DropDownItems.Add(newMenuItem);
+            searchesMenuItem.DropDownItems.Add(newMenuItem);
 
             newMenuItem = new ToolStripMenuItem("Select Result List Columns");
             newMenuItem.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Tool16x16.bmp");
             RootWorkItem.Commands["SelectSearchListColumns"].AddInvoker(newMenuItem, "Click");
-            webMenuItem.DropDownItems.Add(newMenuItem); 
+            searchesMenuItem.DropDownItems.Add(newMenuItem); 
             
             // All action entries are added to the submenu before the submenu is attached to the
             // Action menu.
-            RootWorkItem.UIExtensionSites["actionToolStripMenuItem"].Add(webMenuItem);
+            RootWorkItem.UIExtensionSites["actionToolStripMenuItem"].Add(searchesMenuItem);
 
             // The View menu entry reuses the toolbar's "ShowSearchViews" command and click
             // handler, so both open the saved searches list in the same way.

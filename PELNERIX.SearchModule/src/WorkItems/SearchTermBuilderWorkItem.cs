@@ -38,14 +38,14 @@ namespace PELNERIX.SearchModule.WorkItems
                 //Check to see if the view exist in the workitem controls
                 //Add the view if it does not exist or get the view is if it already exist
                 //Sets view properties and loads data
-                SearchTermBuilder vsd = (
+                SearchTermBuilder view = (
                     this.Items.Get<SearchTermBuilder>(ViewName)
                     ??
                     this.Items.AddNew<SearchTermBuilder>(ViewName));
 
                 // Show in window
-                vsd.titleControl1.TitleText = "Search Term Builder - " + searchDetail.Title;
-                workSpace.Show(vsd);
+                view.titleControl1.TitleText = "Search Term Builder - " + searchDetail.Title;
+                workSpace.Show(view);
             }
             catch (Exception ex)
             {
@@ -65,14 +65,14 @@ namespace PELNERIX.SearchModule.WorkItems
         {
             // Get-or-add keeps one builder view per work item, so repeated runs reuse the same
             // instance instead of stacking views.
-            SearchTermBuilder vsd = (
+            SearchTermBuilder view = (
                 this.Items.Get<SearchTermBuilder>(ViewName)
                 ??
                 this.Items.AddNew<SearchTermBuilder>(ViewName));
             // Hides the view before any check, so the builder closes even when the term is
             // unchanged or no search is selected. This relies on Run having stored the workspace
             // first.
-            _workSpace.Hide(vsd);
+            _workSpace.Hide(view);
 
             Search searchDetail = (Search)RootWorkItem.State["SelectedSearch"];
 
