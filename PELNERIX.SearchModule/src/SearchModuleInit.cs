@@ -29,7 +29,6 @@ namespace PELNERIX.SearchModule
         {
 
             this.RootWorkItem = rootWorkItem;
-            return;
         }
 
         public override void Load()
