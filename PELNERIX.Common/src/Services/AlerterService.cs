@@ -49,7 +49,7 @@ namespace PELNERIX.Common.Services
         /// Runs on the UI thread because the handler creates and updates ToolStrip labels.
         /// </summary>
         [EventSubscription("topic://PELNERIX/QueueServiceStatusAlert", ThreadOption.UserInterface)]
-        public void OnPedningWebRequestsStatusAlert(Object sender, DataEventArgs<string> e)
+        public void OnPendingWebRequestsStatusAlert(Object sender, DataEventArgs<string> e)
         {
             Alert alert = new Alert();            
 
