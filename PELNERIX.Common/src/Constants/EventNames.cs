@@ -11,7 +11,7 @@ namespace PELNERIX.Common.Constants
         public const string SearchFailed = "topic://PELNERIX/SearchFailed";
         public const string SaveState = "topic://PELNERIX/SaveState";
         public const string URLSelected = "topic://PELNERIX/URLSelected";
-        public const string ImageRetreived = "topic://PELNERIX/ImageRetreived";
+        public const string ImageRetrieved = "topic://PELNERIX/ImageRetreived";
         
         public const string WatchListUpdated = "topic://PELNERIX/WatchListUpdated";
         public const string WatchListSelected = "topic://PELNERIX/WatchListSelected";

@@ -83,8 +83,8 @@ namespace PELNERIX.Common.Services
             }
         }
 
-        [EventSubscription(EventNames.ImageRetreived)]
-        public void OnImageRetreived(object sender, DataEventArgs<ImageUrlPair> e)
+        [EventSubscription(EventNames.ImageRetrieved)]
+        public void OnImageRetrieved(object sender, DataEventArgs<ImageUrlPair> e)
         {
             try
             {

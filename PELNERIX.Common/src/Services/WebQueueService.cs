@@ -19,7 +19,7 @@ namespace PELNERIX.Common.Services
         #region Events
 
         [EventPublication("topic://PELNERIX/ImageRetreived")]
-        public event EventHandler<DataEventArgs<ImageUrlPair>> ImageRetreived;
+        public event EventHandler<DataEventArgs<ImageUrlPair>> ImageRetrieved;
 
         [EventPublication("topic://PELNERIX/NewVersionAvailable")]
         public event EventHandler NewVersionAvailable;
@@ -91,9 +91,9 @@ namespace PELNERIX.Common.Services
                 using (System.Drawing.Bitmap streamed = new System.Drawing.Bitmap(rsStream))
                     imageURLpair.Image = new System.Drawing.Bitmap(streamed);
 
-                if (ImageRetreived != null)
+                if (ImageRetrieved != null)
                 {
-                    ImageRetreived(this, new DataEventArgs<ImageUrlPair>(imageURLpair));
+                    ImageRetrieved(this, new DataEventArgs<ImageUrlPair>(imageURLpair));
                 }
             }
             catch (WebException)
