@@ -36,7 +36,7 @@ namespace PELNERIX.Common.Constants
         public const string StartServices = "topic://PELNERIX/StartServices";
         public const string RestoreShell = "topic://PELNERIX/RestoreShell";
 
-        public const string EbayOfficalTimeReceived = "topic://PELNERIX/EbayOfficalTimeReceived";
+        public const string EbayOfficialTimeReceived = "topic://PELNERIX/EbayOfficalTimeReceived";
         public const string eBayCategoryVersionChanged = "topic://PELNERIX/eBayCategoryVersionChanged";
         public const string ImportBySellerIDFinished = "topic://PELNERIX/ImportBySellerIDFinished";
         public const string EmailStateDataChanged = "topic://PELNERIX/EmailStateDataChanged";

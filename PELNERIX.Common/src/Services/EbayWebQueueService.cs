@@ -38,7 +38,7 @@ namespace PELNERIX.Common.Services
         public event EventHandler<DataEventArgs<Category>> CategoryLoaded;
 
         [EventPublication("topic://PELNERIX/EbayOfficalTimeReceived")]
-        public event EventHandler<DataEventArgs<DateTime>> EbayOfficalTimeReceived;
+        public event EventHandler<DataEventArgs<DateTime>> EbayOfficialTimeReceived;
 
         [EventPublication("topic://PELNERIX/eBayCategoryVersionChanged")]
         public event EventHandler eBayCategoryVersionChanged;
@@ -272,8 +272,8 @@ namespace PELNERIX.Common.Services
                 // 12:00.
                 date = date.AddHours(TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).TotalHours);
                 
-                if (EbayOfficalTimeReceived != null)
-                    EbayOfficalTimeReceived(this, new DataEventArgs<DateTime>(date));
+                if (EbayOfficialTimeReceived != null)
+                    EbayOfficialTimeReceived(this, new DataEventArgs<DateTime>(date));
                 _currentStats.GetEbayOfficialTime++;
             }
             catch (ApiException ex)
