@@ -154,10 +154,10 @@ namespace PELNERIX.Common.Services
             if(site == SiteCodeType.eBayMotors || site == SiteCodeType.CustomCode)
                  return bitmapOut;
 
-            string managedRsourceStreamPath = "PELNERIX.Common.Images.Flags." + site.ToString() + ".gif";
+            string managedResourceStreamPath = "PELNERIX.Common.Images.Flags." + site.ToString() + ".gif";
             try
             {
-                bitmapOut = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(managedRsourceStreamPath));
+                bitmapOut = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(managedResourceStreamPath));
             }
             catch (Exception ex)
             {
@@ -170,15 +170,15 @@ namespace PELNERIX.Common.Services
 
         public Bitmap GetEmbeddedImage(string imageName)
         {
-            string managedRsourceStreamPath ="PELNERIX.Common.Images." + imageName;
+            string managedResourceStreamPath ="PELNERIX.Common.Images." + imageName;
             Bitmap bitmapOut = new Bitmap(16,16);
             try
             {
-                bitmapOut = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(managedRsourceStreamPath));
+                bitmapOut = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(managedResourceStreamPath));
             }
             catch (Exception ex)
             {
-                ErrorHandler.OnError(new Exception("Error: Method 'GetEmbeddedImage' has failed. Image '" + managedRsourceStreamPath + "' may not be valid.", ex), Constants.Enums.ErrorLevel.Log);
+                ErrorHandler.OnError(new Exception("Error: Method 'GetEmbeddedImage' has failed. Image '" + managedResourceStreamPath + "' may not be valid.", ex), Constants.Enums.ErrorLevel.Log);
             }
 
             return bitmapOut;
