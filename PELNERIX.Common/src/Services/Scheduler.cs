@@ -130,7 +130,7 @@ namespace PELNERIX.Common.Services
             }
         }
 
-        public void RemovedScheduledCallBack(ScheduledCallbackObject callBackObject)
+        public void RemoveScheduledCallBack(ScheduledCallbackObject callBackObject)
         {
             lock (this._scheduledCallBacks)
             {
