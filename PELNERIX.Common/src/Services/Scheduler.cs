@@ -23,7 +23,7 @@ namespace PELNERIX.Common.Services
 
         private List<Search> _searches;
         private List<ScheduledCallbackObject> _scheduledCallBacks = new List<ScheduledCallbackObject>();
-        private Thread _t;
+        private Thread _workerThread;
         private WatchedAuctionsService _watchedAuctionService;
         private EbayWebQueueService _ebayWebQueueService;
         private AlerterService _alerterService;
@@ -80,8 +80,8 @@ namespace PELNERIX.Common.Services
 
         private Thread WorkerThread
         {
-            get { return this._t; }
-            set { this._t = value; }
+            get { return this._workerThread; }
+            set { this._workerThread = value; }
         }
 
         public List<Search> Searches
