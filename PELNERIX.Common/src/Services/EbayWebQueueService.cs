@@ -162,15 +162,15 @@ namespace PELNERIX.Common.Services
         }
 
         /// <summary>
-        /// Loads one page of a seller's listings into sellerName.Auctions, stopping once the count
+        /// Loads one page of a seller's listings into sellerDetail.Auctions, stopping once the count
         /// reaches WatchSpaces. The finished event is raised on success and on every failure except
         /// a timeout, since the retry raises it later.
         /// </summary>
-        private void ProcessItem(FullSellerDetail sellerName)
+        private void ProcessItem(FullSellerDetail sellerDetail)
         {
             // With WatchSpaces at zero or below, the loop adds nothing but the total count and
             // event still go out.
-            int maxResults = sellerName.WatchSpaces;
+            int maxResults = sellerDetail.WatchSpaces;
 
             try
             {
@@ -193,8 +193,8 @@ namespace PELNERIX.Common.Services
                 call.Pagination.EntriesPerPage = pageSize;
                 // The page comes from the request object, so the caller asks for further pages by
                 // re-queuing with a new PageNumber.
-                call.Pagination.PageNumber = sellerName.PageNumber;
-                call.UserID = sellerName.Name;
+                call.Pagination.PageNumber = sellerDetail.PageNumber;
+                call.UserID = sellerDetail.Name;
 
                 ItemTypeCollection sellerList = call.GetSellerList();
 
@@ -203,25 +203,25 @@ namespace PELNERIX.Common.Services
                 {
                     // Auctions may already hold items from earlier pages, so the limit counts
                     // across all pages.
-                    if (sellerName.Auctions.Count >= maxResults)
+                    if (sellerDetail.Auctions.Count >= maxResults)
                         break;
 
                     // Group number rises every maxPages items, not every pageSize items: with 200
                     // per group, the items at counts 0 to 199 fall in "page 1" and count 200
                     // starts "page 2".
-                    newGroup = string.Format("{0} page {1}", sellerName.Name, (sellerName.Auctions.Count / maxPages) + 1);
+                    newGroup = string.Format("{0} page {1}", sellerDetail.Name, (sellerDetail.Auctions.Count / maxPages) + 1);
 
                     AuctionItem item = new AuctionItem(itemType);
                     item.WatchGroup = newGroup;
                     item.HasFullDetail = true;
-                    item.Seller = sellerName.Name;
+                    item.Seller = sellerDetail.Name;
                     
-                    sellerName.Auctions.Add(item);
+                    sellerDetail.Auctions.Add(item);
                 }
-                sellerName.TotalAuctions = call.PaginationResult.TotalNumberOfEntries;
+                sellerDetail.TotalAuctions = call.PaginationResult.TotalNumberOfEntries;
                 // Raised without a null check; with no subscriber this throws and lands in the
                 // general catch, which raises the event again only if a subscriber exists.
-                ImportBySellerIDFinished(this, new DataEventArgs<FullSellerDetail>(sellerName));
+                ImportBySellerIDFinished(this, new DataEventArgs<FullSellerDetail>(sellerDetail));
 
                 _currentStats.GetSellerList++;
             }
@@ -233,26 +233,26 @@ namespace PELNERIX.Common.Services
                     ErrorHandler.OnError(new Exception("Error: The eBay api has returned a Timeout error while calling the 'GetSellerList' method"), Constants.Enums.ErrorLevel.Log);
                     // No finished event is raised for a timeout here, because the re-queued
                     // request will raise it.
-                    Enqueue(sellerName);
+                    Enqueue(sellerDetail);
                 }
                 else if (ex.Errors.Count > 0 && ex.Errors[0].ErrorCode.Equals("21"))
                 {
                     //The user name is invalid -> most likely still a temp id
-                    sellerName.ErrorMsg += "The user name could not be found in the eBay database";
+                    sellerDetail.ErrorMsg += "The user name could not be found in the eBay database";
                 }
                 else
-                    ErrorHandler.OnError(new Exception("The eBay web service returned error(s) while atempting to process the 'GetSellerList' request for seller ID '" + sellerName.Name + "'.\n\n" + ConcatApiException(ex)), Constants.Enums.ErrorLevel.Fatal);
+                    ErrorHandler.OnError(new Exception("The eBay web service returned error(s) while atempting to process the 'GetSellerList' request for seller ID '" + sellerDetail.Name + "'.\n\n" + ConcatApiException(ex)), Constants.Enums.ErrorLevel.Fatal);
 
                 // Without this the caller would never learn that the import ended on an API error.
                 if (ImportBySellerIDFinished != null)
-                    ImportBySellerIDFinished(this, new DataEventArgs<FullSellerDetail>(sellerName));
+                    ImportBySellerIDFinished(this, new DataEventArgs<FullSellerDetail>(sellerDetail));
             }
             catch (Exception ex)
             {
                 ErrorHandler.OnError(new Exception("Error: Method 'Common.Service.EbayWebQueueService.ImportBySellerId' has failed.", ex), Constants.Enums.ErrorLevel.Log);
-                _alerterService.StatusAlert("Get Seller '" + sellerName.Name + "' (Failed)");
+                _alerterService.StatusAlert("Get Seller '" + sellerDetail.Name + "' (Failed)");
                 if (ImportBySellerIDFinished != null)
-                    ImportBySellerIDFinished(this, new DataEventArgs<FullSellerDetail>(sellerName));
+                    ImportBySellerIDFinished(this, new DataEventArgs<FullSellerDetail>(sellerDetail));
             }
         }
 
