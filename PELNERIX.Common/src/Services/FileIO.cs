@@ -126,9 +126,9 @@ namespace PELNERIX.Common.Services
         /// Saves a list of AuctionItem objects to a file.
         /// </summary>
         /// <param name="path">Path to the file.</param>
-        /// <param name="Watches">List of AuctionItem objects to save.</param>
+        /// <param name="watches">List of AuctionItem objects to save.</param>
         /// <returns>True if succesful, Fale is unsuccesful.</returns>
-        public bool SaveWatches(string path, List<AuctionItem> Watches)
+        public bool SaveWatches(string path, List<AuctionItem> watches)
         {
             bool saved = false;
             FileStream stream = null;
@@ -138,7 +138,7 @@ namespace PELNERIX.Common.Services
                 stream = new FileStream(path, FileMode.Create);
                 BinaryFormatter f = new BinaryFormatter();
 
-                f.Serialize(stream, Watches);
+                f.Serialize(stream, watches);
                 saved = true;
             }
             catch (Exception ex)
