@@ -44,9 +44,7 @@ namespace PELNERIX.Common.DataObjects
 
                 encData_byte = System.Text.Encoding.UTF8.GetBytes(data);
 
-                String encodedData = Convert.ToBase64String(encData_byte);
-
-                return encodedData;
+                return Convert.ToBase64String(encData_byte);
 
             }
             catch(Exception ex)
@@ -73,9 +71,7 @@ namespace PELNERIX.Common.DataObjects
 
                 utf8Decode.GetChars(todecode_byte, 0, todecode_byte.Length, decoded_char, 0);
 
-                String result = new String(decoded_char);
-
-                return result;
+                return new String(decoded_char);
 
             }
             catch(Exception ex)
