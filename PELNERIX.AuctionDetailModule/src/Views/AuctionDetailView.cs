@@ -46,7 +46,7 @@ namespace PELNERIX.AuctionDetailModule.Views
         public event EventHandler<DataEventArgs<string>> URLSelected;
 
         [EventSubscription("topic://PELNERIX/ImageRetreived", ThreadOption.UserInterface)]
-        public void OnImageRetreived(object sender, DataEventArgs<ImageUrlPair> e)
+        public void OnImageRetrieved(object sender, DataEventArgs<ImageUrlPair> e)
         {
             if (_auctionItem != null && e.Data.Url == _auctionItem.ImageURL)
                 picAuction.Image = e.Data.Image;
