@@ -58,7 +58,7 @@ namespace PELNERIX.CommonControls.Presenters
         #region Event Publication Members
 
         [EventPublication("topic://PELNERIX/URLSelected")]
-        public event EventHandler<DataEventArgs<string>> AutionItemURLSelected;
+        public event EventHandler<DataEventArgs<string>> AuctionItemURLSelected;
 
         [EventPublication("topic://PELNERIX/AuctionDetailViewRequested")]
         public event EventHandler<DataEventArgs<AuctionItem[]>> AuctionDetailViewRequested;
@@ -413,11 +413,11 @@ namespace PELNERIX.CommonControls.Presenters
                     // Returns before the status alert, which indexes auctions[0] and needs at
                     // least one selection.
                     if (auctions.Count == 0) return;
-                    if (AutionItemURLSelected != null)
+                    if (AuctionItemURLSelected != null)
                     {
                         // Only the first selected auction is opened, even when several are
                         // selected.
-                        AutionItemURLSelected(this, new DataEventArgs<string>(auctions[0].ItemURL));
+                        AuctionItemURLSelected(this, new DataEventArgs<string>(auctions[0].ItemURL));
                     }
 
                     this.AlerterService.StatusAlert(String.Format("{0} opened in browser", auctions[0].Title));

@@ -246,7 +246,7 @@ namespace PELNERIX.CommonControls.Views
 		}
 
 		[EventPublication("topic://PELNERIX/URLSelected")]
-		public event EventHandler<DataEventArgs<string>> AutionItemURLSelected;
+		public event EventHandler<DataEventArgs<string>> AuctionItemURLSelected;
 
 		[EventSubscription("topic://PELNERIX/StopServices")]
 		public void OnStopServices(object sender, EventArgs e)  { _servicesStopped = true;  }
@@ -471,8 +471,8 @@ namespace PELNERIX.CommonControls.Views
 		{
 			if(lvResults.SelectedItems.Count == 0) return;
 			ListViewItem li = lvResults.SelectedItems[0];
-			if(AutionItemURLSelected != null)
-				AutionItemURLSelected(this, new DataEventArgs<string>(((ListItemToAuctionItemMap)ItemMap[(string)li.Tag]).AuctionItem.ItemURL));
+			if(AuctionItemURLSelected != null)
+				AuctionItemURLSelected(this, new DataEventArgs<string>(((ListItemToAuctionItemMap)ItemMap[(string)li.Tag]).AuctionItem.ItemURL));
 		}
 
 		public void UpdateTimeLeftCallBack()
