@@ -64,7 +64,7 @@ namespace PELNERIX.CommonControls.Presenters
         public event EventHandler<DataEventArgs<AuctionItem[]>> AuctionDetailViewRequested;
 
         [EventPublication("topic://PELNERIX/AlertsTriggersCleared")]
-        public event EventHandler<DataEventArgs<List<AuctionItem>>> ClearTiggeredAlerts;
+        public event EventHandler<DataEventArgs<List<AuctionItem>>> ClearTriggeredAlerts;
 
         [EventPublication("topic://PELNERIX/WatchListUpdated")]
         public event EventHandler WatchListUpdated;
@@ -481,9 +481,9 @@ namespace PELNERIX.CommonControls.Presenters
                             _view.RepaintAuctionItem = ai;
                         }
 
-                        if (ClearTiggeredAlerts != null)
+                        if (ClearTriggeredAlerts != null)
                         {
-                            ClearTiggeredAlerts(this, new DataEventArgs<List<AuctionItem>>(auctions));
+                            ClearTriggeredAlerts(this, new DataEventArgs<List<AuctionItem>>(auctions));
                         }
                     }
                     break;
