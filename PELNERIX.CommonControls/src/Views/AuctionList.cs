@@ -402,7 +402,7 @@ namespace PELNERIX.CommonControls.Views
 			}
 			li.Tag					= item.Id;
 			li.ImageIndex           = ImageService.GetImageIndex(item.ImageURL);
-			li.BackColor            = GetListItemBackGroudColor(item);
+			li.BackColor            = GetListItemBackgroundColor(item);
 
             // Only a newly created row is added to the list, marshalled to the UI thread.
             if (newListItem) this.Invoke(new AddToListDelegate(AddToList), new object[] { li, item.EndDate });
@@ -417,7 +417,7 @@ namespace PELNERIX.CommonControls.Views
 			if(!subItem.Text.Equals(newText))	subItem.Text = newText;
 		}
 
-		private System.Drawing.Color GetListItemBackGroudColor(AuctionItem auction)
+		private System.Drawing.Color GetListItemBackgroundColor(AuctionItem auction)
 		{
 			// A triggered alert takes precedence over a merely set alert.
 			if(auction.AlertsTriggered != 0) return System.Drawing.Color.MistyRose;  //Red
@@ -557,7 +557,7 @@ namespace PELNERIX.CommonControls.Views
 							values.ListItem.ForeColor = System.Drawing.SystemColors.ControlText;
 					}
 
-					finalColor = GetListItemBackGroudColor(values.AuctionItem);
+					finalColor = GetListItemBackgroundColor(values.AuctionItem);
 					if(!values.ListItem.BackColor.Equals(finalColor)) values.ListItem.BackColor = finalColor;
 
 					// PopulateListItem does not advance LastOutput, so it is synced here.
