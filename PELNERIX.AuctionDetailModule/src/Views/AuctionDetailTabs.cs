@@ -47,8 +47,8 @@ namespace PELNERIX.AuctionDetailModule.Views
             this.titleControl1.Image = Resources.Tablet16x16;
             this.titleControl1.Location = new Point(0, 0);
             this.titleControl1.Name = "titleControl1";
-            this.titleControl1.NonHightLightDark = SystemColors.ControlDark;
-            this.titleControl1.NonHightLightLight = SystemColors.ControlLight;
+            this.titleControl1.NonHighlightDark = SystemColors.ControlDark;
+            this.titleControl1.NonHighlightLight = SystemColors.ControlLight;
             this.titleControl1.Size = new Size(631, 25);
             this.titleControl1.TabIndex = 0;
             this.titleControl1.TitleText = "Auction Details";

@@ -5,15 +5,15 @@ using System.Windows.Forms;
 namespace PELNERIX.CommonControls.Views
 {
     /// <summary>
-    /// Title bar of a view: an image and a bold caption over a gradient from NonHightLightLight to
-    /// NonHightLightDark.
+    /// Title bar of a view: an image and a bold caption over a gradient from NonHighlightLight to
+    /// NonHighlightDark.
     /// </summary>
     public class TitleControl : UserControl
     {
         private Image _image;
         private string _titleText = string.Empty;
-        private Color _nonHightLightDark = SystemColors.ControlDark;
-        private Color _nonHightLightLight = SystemColors.ControlLight;
+        private Color _nonHighlightDark = SystemColors.ControlDark;
+        private Color _nonHighlightLight = SystemColors.ControlLight;
 
         public TitleControl()
         {
@@ -34,23 +34,23 @@ namespace PELNERIX.CommonControls.Views
             set { _titleText = value; Invalidate(); }
         }
 
-        public Color NonHightLightDark
+        public Color NonHighlightDark
         {
-            get { return _nonHightLightDark; }
-            set { _nonHightLightDark = value; Invalidate(); }
+            get { return _nonHighlightDark; }
+            set { _nonHighlightDark = value; Invalidate(); }
         }
 
-        public Color NonHightLightLight
+        public Color NonHighlightLight
         {
-            get { return _nonHightLightLight; }
-            set { _nonHightLightLight = value; Invalidate(); }
+            get { return _nonHighlightLight; }
+            set { _nonHighlightLight = value; Invalidate(); }
         }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             Rectangle rect = this.ClientRectangle;
             if (rect.Width < 1 || rect.Height < 1) return;
-            using (LinearGradientBrush brush = new LinearGradientBrush(rect, _nonHightLightLight, _nonHightLightDark, LinearGradientMode.Vertical))
+            using (LinearGradientBrush brush = new LinearGradientBrush(rect, _nonHighlightLight, _nonHighlightDark, LinearGradientMode.Vertical))
                 e.Graphics.FillRectangle(brush, rect);
             int textLeft = 4;
             if (_image != null)

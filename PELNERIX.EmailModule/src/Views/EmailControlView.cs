@@ -689,8 +689,8 @@ namespace PELNERIX.EmailModule.Views
             this.titleControl1.Image = PELNERIX.EmailModule.Properties.Resources.Email16x16;
             this.titleControl1.Location = new Point(0, 0);
             this.titleControl1.Name = "titleControl1";
-            this.titleControl1.NonHightLightDark = SystemColors.ControlDark;
-            this.titleControl1.NonHightLightLight = SystemColors.ControlLight;
+            this.titleControl1.NonHighlightDark = SystemColors.ControlDark;
+            this.titleControl1.NonHighlightLight = SystemColors.ControlLight;
             this.titleControl1.Size = new Size(664, 25);
             this.titleControl1.TabIndex = 0;
             this.titleControl1.TitleText = "Email Notifications Control Panel";

@@ -27,8 +27,8 @@ namespace PELNERIX.SearchModule.Views
             this.titleControl1.Image = PELNERIX.SearchModule.Properties.Resources.Search16x16;
             this.titleControl1.Location = new System.Drawing.Point(0, 0);
             this.titleControl1.Name = "titleControl1";
-            this.titleControl1.NonHightLightDark = System.Drawing.SystemColors.ControlDark;
-            this.titleControl1.NonHightLightLight = System.Drawing.SystemColors.ControlLight;
+            this.titleControl1.NonHighlightDark = System.Drawing.SystemColors.ControlDark;
+            this.titleControl1.NonHighlightLight = System.Drawing.SystemColors.ControlLight;
             this.titleControl1.Size = new System.Drawing.Size(603, 25);
             this.titleControl1.TabIndex = 2;
             this.titleControl1.TitleText = "Search Tabs";

@@ -27,8 +27,8 @@ namespace PELNERIX.WatchModule.Views
             this.titleControl1.Image = global::PELNERIX.WatchModule.Properties.Resources.Eyes16x16;
             this.titleControl1.Location = new System.Drawing.Point(0, 0);
             this.titleControl1.Name = "titleControl1";
-            this.titleControl1.NonHightLightDark = System.Drawing.SystemColors.ControlDark;
-            this.titleControl1.NonHightLightLight = System.Drawing.SystemColors.ControlLight;
+            this.titleControl1.NonHighlightDark = System.Drawing.SystemColors.ControlDark;
+            this.titleControl1.NonHighlightLight = System.Drawing.SystemColors.ControlLight;
             this.titleControl1.Size = new System.Drawing.Size(672, 25);
             this.titleControl1.TabIndex = 0;
             this.titleControl1.TitleText = "Title Text";
