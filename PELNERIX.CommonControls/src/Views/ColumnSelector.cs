@@ -19,7 +19,7 @@ namespace PELNERIX.CommonControls.Views
     public partial class ColumnSelector : UserControl
     {
         private const int DefaultColumnWidth = 100;
-        private Enums.ListViewTypes _listTypeView;
+        private Enums.ListViewTypes _listViewType;
 
         [EventPublication("topic://PELNERIX/ColumnSequenceChanged")]
         public event EventHandler<DataEventArgs<Enums.ListViewTypes>> ColumnSequenceChanged;
@@ -32,18 +32,18 @@ namespace PELNERIX.CommonControls.Views
             InitializeComponent();
         }
 
-        public Enums.ListViewTypes ListTypeView
+        public Enums.ListViewTypes ListViewType
         {
-            get { return _listTypeView; }
-            set { _listTypeView = value; }
+            get { return _listViewType; }
+            set { _listViewType = value; }
         }
 
         public void PopulateListViews()
         {
-            titleControl1.TitleText = "Select Columns - " + (ListTypeView == Enums.ListViewTypes.WatchList ? "Watched Auctions" : "Search Results");
+            titleControl1.TitleText = "Select Columns - " + (ListViewType == Enums.ListViewTypes.WatchList ? "Watched Auctions" : "Search Results");
             lvHidden.Items.Clear();
             lvShown.Items.Clear();
-            List<ColumnInfo> columns = Transform.StringCollectionToColumnInfo(ListTypeView == Enums.ListViewTypes.WatchList ? Settings.Default.WatchColumnInfo : Settings.Default.SearchColumnInfo);
+            List<ColumnInfo> columns = Transform.StringCollectionToColumnInfo(ListViewType == Enums.ListViewTypes.WatchList ? Settings.Default.WatchColumnInfo : Settings.Default.SearchColumnInfo);
             columns.Sort();
             foreach (ColumnInfo ci in columns)
             {
@@ -110,20 +110,20 @@ namespace PELNERIX.CommonControls.Views
             for (int i = 0; i < columns.Count; i++)
                 columns[i].DisplayIndex = i;
 
-            if (ListTypeView == Enums.ListViewTypes.WatchList)
+            if (ListViewType == Enums.ListViewTypes.WatchList)
                 Settings.Default.WatchColumnInfo = Transform.ColumnInfoToStringCollection(columns);
             else
                 Settings.Default.SearchColumnInfo = Transform.ColumnInfoToStringCollection(columns);
             Settings.Default.Save();
 
             if (ColumnSequenceChanged != null)
-                ColumnSequenceChanged(this, new DataEventArgs<Enums.ListViewTypes>(ListTypeView));
+                ColumnSequenceChanged(this, new DataEventArgs<Enums.ListViewTypes>(ListViewType));
         }
 
         private void butCancel_Click(object sender, EventArgs e)
         {
             if (ColumnSelectCancelled != null)
-                ColumnSelectCancelled(this, new DataEventArgs<Enums.ListViewTypes>(ListTypeView));
+                ColumnSelectCancelled(this, new DataEventArgs<Enums.ListViewTypes>(ListViewType));
         }
     }
 }

@@ -25,7 +25,7 @@ namespace PELNERIX.CommonControls.WorkItems
             // list type does not add a duplicate item.
             ColumnSelector view = this.Items.Get<ColumnSelector>(viewName) ?? this.Items.AddNew<ColumnSelector>(viewName);
 
-            view.ListTypeView = listViewType;
+            view.ListViewType = listViewType;
 
             view.PopulateListViews();
 
