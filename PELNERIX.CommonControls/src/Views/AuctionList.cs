@@ -695,25 +695,25 @@ namespace PELNERIX.CommonControls.Views
 				sf.Alignment = System.Drawing.StringAlignment.Center;
 				TextL1 = "Alerts:";
 				e.Graphics.DrawString(TextL1, fntCapt, System.Drawing.SystemBrushes.ControlText, new PointF(4, textMarginY));
-				Size ppq = TextRenderer.MeasureText(TextL1, fntCapt);
+				Size lineSize = TextRenderer.MeasureText(TextL1, fntCapt);
 				TextL1 = " (Selected) ";
 				e.Graphics.DrawString(TextL1, fntText, System.Drawing.Brushes.Blue, new PointF(s12.Width, textMarginY));
 				TextL1 = " (Triggered) ";
 				e.Graphics.DrawString(TextL1, fntText, System.Drawing.Brushes.Red, new PointF(s12.Width + s22.Width + 4, textMarginY));
-				textMarginY += ppq.Height + 1;
+				textMarginY += lineSize.Height + 1;
 
 				e.Graphics.DrawLine(SystemPens.ControlDarkDark, new Point(4, textMarginY), new Point(e.Bounds.Width - 4, textMarginY));
 				textMarginY += 4;
-				Size width = new Size((e.Bounds.Width - 12) / 3, 2 * ppq.Height + 2 * ppq.Height);
+				Size cellSize = new Size((e.Bounds.Width - 12) / 3, 2 * lineSize.Height + 2 * lineSize.Height);
 								
-				Rectangle[] layout = new Rectangle[] {new Rectangle(4                , textMarginY, width.Width, ppq.Height),
-													  new Rectangle(    width.Width + 4, textMarginY, width.Width, ppq.Height),
-													  new Rectangle(2 * width.Width + 4, textMarginY, width.Width, ppq.Height),
-													  new Rectangle(4                , textMarginY + ppq.Height, width.Width, ppq.Height),
-													  new Rectangle(    width.Width + 4, textMarginY + ppq.Height, width.Width, ppq.Height),
-													  new Rectangle(2 * width.Width + 4, textMarginY + ppq.Height, width.Width, ppq.Height),
-													  new Rectangle(4                , textMarginY + ppq.Height + ppq.Height, width.Width, ppq.Height),
-													  new Rectangle(    width.Width + 4, textMarginY + ppq.Height + ppq.Height, width.Width, ppq.Height)};
+				Rectangle[] layout = new Rectangle[] {new Rectangle(4                , textMarginY, cellSize.Width, lineSize.Height),
+													  new Rectangle(    cellSize.Width + 4, textMarginY, cellSize.Width, lineSize.Height),
+													  new Rectangle(2 * cellSize.Width + 4, textMarginY, cellSize.Width, lineSize.Height),
+													  new Rectangle(4                , textMarginY + lineSize.Height, cellSize.Width, lineSize.Height),
+													  new Rectangle(    cellSize.Width + 4, textMarginY + lineSize.Height, cellSize.Width, lineSize.Height),
+													  new Rectangle(2 * cellSize.Width + 4, textMarginY + lineSize.Height, cellSize.Width, lineSize.Height),
+													  new Rectangle(4                , textMarginY + lineSize.Height + lineSize.Height, cellSize.Width, lineSize.Height),
+													  new Rectangle(    cellSize.Width + 4, textMarginY + lineSize.Height + lineSize.Height, cellSize.Width, lineSize.Height)};
 
 				Brush sb;
 				// Set alerts fill the eight layout slots in enum order. An alert is drawn red only
