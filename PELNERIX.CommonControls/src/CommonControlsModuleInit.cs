@@ -71,7 +71,7 @@ namespace PELNERIX.CommonControls
 
             //add button to menu bar. allows us to display the start page if required
             toolBarButton = new ToolStripButton("Start");
-            toolBarButton.Image = (System.Drawing.Image)RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Start16x16.bmp");
+            toolBarButton.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Start16x16.bmp");
             toolBarButton.ToolTipText = "View The PELNERIX Start Page";
             // Starts checked because the start page is shown when the module loads.
             toolBarButton.Checked = true;
@@ -90,7 +90,7 @@ namespace PELNERIX.CommonControls
             ToolStripMenuItem menuItem = null;
 
             menuItem = new ToolStripMenuItem("Start Page");
-            menuItem.Image = (System.Drawing.Image)RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Start16x16.bmp");
+            menuItem.Image = RootWorkItem.Services.Get<ImageService>().GetEmbeddedImage("Start16x16.bmp");
             
             RootWorkItem.UIExtensionSites["viewToolStripMenuItem"].Add<ToolStripMenuItem>(menuItem);
             menuItem.Click += new EventHandler(RootWorkItem.Items.Get<CommonControlsController>("CommonControlsController").OnToolBarButtonClick);
