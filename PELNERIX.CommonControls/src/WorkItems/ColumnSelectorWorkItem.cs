@@ -64,9 +64,7 @@ namespace PELNERIX.CommonControls.WorkItems
         {
             // For example a list type of Searches gives "ColumnSelectorView_Searches"; the same
             // mapping must be used when adding and looking up.
-            string viewName = "ColumnSelectorView_" + listViewType.ToString();
-
-            return viewName;
+            return "ColumnSelectorView_" + listViewType.ToString();
         }
     }
 }
