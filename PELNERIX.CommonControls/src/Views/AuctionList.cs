@@ -614,7 +614,6 @@ namespace PELNERIX.CommonControls.Views
 		{
 			if(_toolTip1 == null)
 			{
-				_toolTip1 = new ToolTip();
 				_toolTip1 = new System.Windows.Forms.ToolTip();
 				_toolTip1.AutoPopDelay = 32767;
 				_toolTip1.InitialDelay = 1000;
