@@ -161,7 +161,7 @@ namespace PELNERIX.CommonControls.WorkItems
                 alertWatches = watch.AlertFlags == 0 ? alertWatches : alertWatches + 1;
             }
 
-            view.lblWatches.Text += "\n\nWith Alert Triggers: " + alertWatches.ToString(); ;
+            view.lblWatches.Text += "\n\nWith Alert Triggers: " + alertWatches.ToString();
         }
         #endregion
     }
