@@ -143,7 +143,7 @@ namespace PELNERIX.Ticker.Tests
         {
             TextScroller scroller = new TextScroller { Size = Size.Empty };
             scroller.Start();
-            ((System.Threading.Thread)typeof(TextScroller).GetField("_workerProcess", Any).GetValue(scroller)).Join(2000);
+            ((System.Threading.Thread)typeof(TextScroller).GetField("_workerThread", Any).GetValue(scroller)).Join(2000);
             Assert.False((bool)typeof(TextScroller).GetField("_isRunning", Any).GetValue(scroller));
         }
 

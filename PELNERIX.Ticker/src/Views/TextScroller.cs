@@ -37,7 +37,7 @@ namespace PELNERIX.Ticker.Views
         private Point _mousePos;
         private int _loopWidth;
         private int _maxMessageLength;
-        private Thread _workerProcess;
+        private Thread _workerThread;
         private Constants.Enums.ScrollSpeeds _scrollSpeed = Constants.Enums.ScrollSpeeds.Normal;
 
         delegate void DrawControlDelegate();
@@ -189,14 +189,14 @@ namespace PELNERIX.Ticker.Views
             }
 
             // A live worker means scrolling is already running, so a repeated Start does nothing.
-            if (_workerProcess != null && _workerProcess.IsAlive) { return; }       
+            if (_workerThread != null && _workerThread.IsAlive) { return; }       
 
             SetMessageOffsets();
             _isRunning = true;
 
-            _workerProcess = new Thread(Run);
-            _workerProcess.IsBackground = true;
-            _workerProcess.Start();           
+            _workerThread = new Thread(Run);
+            _workerThread.IsBackground = true;
+            _workerThread.Start();           
         }
      
         /// <summary>
@@ -205,8 +205,8 @@ namespace PELNERIX.Ticker.Views
         public void Stop()
         {
             _isRunning = false;
-            if (_workerProcess == null) { return; }
-            while (_workerProcess.IsAlive)
+            if (_workerThread == null) { return; }
+            while (_workerThread.IsAlive)
             {
                 Thread.Sleep(10);
             }
