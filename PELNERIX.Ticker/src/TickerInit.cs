@@ -41,7 +41,7 @@ namespace PELNERIX.Ticker
 
 
             // Creating the work item under the root work item starts the ticker.
-            TickerWorkItem tickerWorkItem = RootWorkItem.Items.AddNew<TickerWorkItem>("Ticker");
+            RootWorkItem.Items.AddNew<TickerWorkItem>("Ticker");
         }
 
     }
