@@ -138,14 +138,14 @@ namespace PELNERIX.SearchModule
                 // becomes "42 - Lamp", and the same Id with a different title counts as a separate
                 // entry.
                 exclusionString = string.Format("{0} - {1}", auction.Id, auction.Title);
-                currSearch.ExceludedAuctions = (currSearch.ExceludedAuctions ?? new List<string>());
+                currSearch.ExcludedAuctions = (currSearch.ExcludedAuctions ?? new List<string>());
 
                 // Duplicates are skipped. Only a newly added exclusion removes the auction from
                 // Results and marks the search as changed.
-                if (!currSearch.ExceludedAuctions.Contains(exclusionString))
+                if (!currSearch.ExcludedAuctions.Contains(exclusionString))
                 {
                     modified = true;
-                    currSearch.ExceludedAuctions.Add(exclusionString);
+                    currSearch.ExcludedAuctions.Add(exclusionString);
                     currSearch.Results.Remove(auction);
                 }
             }

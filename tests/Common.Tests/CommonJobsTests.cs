@@ -29,7 +29,7 @@ namespace PELNERIX.Common.Tests
                 Item("106", "Vintage camera bag", "carol", "25")))
             {
                 Search search = new Search { Title = "cams", Term = "vintage camera", Site = SiteCodeType.US, PriceFrom = 10, PriceTo = 100,
-                    SellersExcluded = new List<string> { "bob" }, ExceludedAuctions = new List<string> { "105 - Vintage camera case" }, AlertOnSearchComplete = true };
+                    SellersExcluded = new List<string> { "bob" }, ExcludedAuctions = new List<string> { "105 - Vintage camera case" }, AlertOnSearchComplete = true };
                 Search none = new Search { Title = "none", Term = "camera", Site = SiteCodeType.US, SellersIncluded = new List<string> { "dave" },
                     AlertOnSearchComplete = true, AlertOnlyWithResults = true };
                 app.Queue.Enqueue(search);

@@ -232,7 +232,7 @@ namespace PELNERIX.SearchModule.Tests
             });
 
             Assert.Equal(new[] { "602" }, Ids(s));
-            Assert.Equal(new[] { "601 - Silver spoon" }, s.ExceludedAuctions);
+            Assert.Equal(new[] { "601 - Silver spoon" }, s.ExcludedAuctions);
             Assert.Equal(new[] { "601 - Silver spoon" }, On(() => Find<ListBox>(Details(s), "lbExcludedAuctions").Items.Cast<string>().ToArray()));
             Until(() => Listed(s) == 1);
             On(() => Find<TabControl>(Open(s).Items.Get<SearchTabs>("SearchTabs"), "tabWorkspace1").SelectedIndex = 0);
@@ -305,14 +305,14 @@ namespace PELNERIX.SearchModule.Tests
             Write(Item("901", "Tin soldier", "jay", "7"), Item("902", "Tin drum", "jay", "9"));
             Search s = New("tin");
             SearchNow(s);
-            s.ExceludedAuctions = new List<string> { "902 - Tin drum" };
+            s.ExcludedAuctions = new List<string> { "902 - Tin drum" };
             string file = Path.Combine(Path.GetTempPath(), "pelnerix-search-tests.bin");
             Assert.True(new FileIO().SaveSearches(file, new List<Search> { s }));
 
             Search back = new FileIO().LoadSearches(file).Single();
             Assert.Equal(new[] { s.Id, s.Title, s.Term }, new[] { back.Id, back.Title, back.Term });
             Assert.Equal(Ids(s), Ids(back));
-            Assert.Equal(s.ExceludedAuctions, back.ExceludedAuctions);
+            Assert.Equal(s.ExcludedAuctions, back.ExcludedAuctions);
         }
     }
 }

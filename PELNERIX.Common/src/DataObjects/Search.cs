@@ -45,7 +45,7 @@ namespace PELNERIX.Common.DataObjects
 
         #region Properties
 
-        public List<string> ExceludedAuctions
+        public List<string> ExcludedAuctions
         {
             get { return _excludedAuctions; }
             set { _excludedAuctions = value; }
@@ -121,7 +121,7 @@ namespace PELNERIX.Common.DataObjects
             set { _priceTo = value; }
         }
 
-        public bool AceptsPayPal
+        public bool AcceptsPayPal
         {
             get { return _aceptsPayPal; }
             set { _aceptsPayPal = value; }

@@ -439,13 +439,13 @@ namespace PELNERIX.Common.Services
                 call.DetailLevelList.Add(DetailLevelCodeType.ReturnAll);
 
                 //Add any search flags needed
-                if (search.AceptsPayPal ||  search.SearchDescription)
+                if (search.AcceptsPayPal ||  search.SearchDescription)
                     call.SearchFlagsList = new SearchFlagsCodeTypeCollection();
 
                 if (search.SearchDescription)
                     call.SearchFlagsList.Add(SearchFlagsCodeType.SearchInDescription);
 
-                if (search.AceptsPayPal)
+                if (search.AcceptsPayPal)
                     call.SearchFlagsList.Add(SearchFlagsCodeType.PayPalBuyerPaymentOption);
 
                 //Add store search settings
@@ -512,7 +512,7 @@ namespace PELNERIX.Common.Services
                     // Exclusions match on "<item id> - <title>", so a changed title no longer
                     // matches an excluded entry.
                     tempItemId = string.Format("{0} - {1}", item.Item.ItemID, item.Item.Title);
-                    if (search.ExceludedAuctions == null || !search.ExceludedAuctions.Contains(tempItemId))
+                    if (search.ExcludedAuctions == null || !search.ExcludedAuctions.Contains(tempItemId))
                         search.Results.Add(new AuctionItem(item.Item));
                 }
 

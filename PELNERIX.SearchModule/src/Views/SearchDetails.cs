@@ -142,7 +142,7 @@ namespace PELNERIX.SearchModule.Views
 
             txtPriceFrom.Text = Search.PriceFrom.ToString("#,##0.00");
             txtPriceTo.Text = Search.PriceTo.ToString("#,##0.00");
-            cbPayPal.Checked = Search.AceptsPayPal;
+            cbPayPal.Checked = Search.AcceptsPayPal;
             cbSearchDescription.Checked = Search.SearchDescription;
 
             // RepeatDuration.Days must be within 0-6, or setting SelectedIndex throws.
@@ -179,10 +179,10 @@ namespace PELNERIX.SearchModule.Views
                 lbIncludedSellers.Items.AddRange(Search.SellersIncluded.ToArray());
             }
 
-            if (Search.ExceludedAuctions != null)
+            if (Search.ExcludedAuctions != null)
             {
                 lbExcludedAuctions.Items.Clear();
-                lbExcludedAuctions.Items.AddRange(Search.ExceludedAuctions.ToArray());
+                lbExcludedAuctions.Items.AddRange(Search.ExcludedAuctions.ToArray());
             }
 
             // Next run is last run plus the repeat interval; last ran 10:00 with 1h30m gives
@@ -426,9 +426,9 @@ namespace PELNERIX.SearchModule.Views
 
         private void cbPayPal_CheckedChanged(object sender, EventArgs e)
         {
-            if (Search.AceptsPayPal != cbPayPal.Checked)
+            if (Search.AcceptsPayPal != cbPayPal.Checked)
             {
-                Search.AceptsPayPal = cbPayPal.Checked;
+                Search.AcceptsPayPal = cbPayPal.Checked;
 
                 if (SearchDetailChanged != null)
                 {
@@ -621,24 +621,24 @@ namespace PELNERIX.SearchModule.Views
             }
 
             string selectedAuction = lbExcludedAuctions.SelectedItem.ToString();
-            Search.ExceludedAuctions = Search.ExceludedAuctions ?? new List<string>();
+            Search.ExcludedAuctions = Search.ExcludedAuctions ?? new List<string>();
 
             if (String.IsNullOrEmpty(selectedAuction))
             {
                 return;
             }
 
-            Search.ExceludedAuctions.Remove(selectedAuction);
+            Search.ExcludedAuctions.Remove(selectedAuction);
             lbExcludedAuctions.Items.Clear();
-            lbExcludedAuctions.Items.AddRange(Search.ExceludedAuctions.ToArray());            
+            lbExcludedAuctions.Items.AddRange(Search.ExcludedAuctions.ToArray());            
         }
 
         private void butClearAllExcludedAuctions_Click(object sender, EventArgs e)
         {
-            Search.ExceludedAuctions = Search.ExceludedAuctions ?? new List<string>();
+            Search.ExcludedAuctions = Search.ExcludedAuctions ?? new List<string>();
             // Clears the existing list in place, so any other holder of the same list sees it
             // empty.
-            Search.ExceludedAuctions.Clear();
+            Search.ExcludedAuctions.Clear();
             lbExcludedAuctions.Items.Clear();
         }
     }
