@@ -105,7 +105,7 @@ namespace PELNERIX.Ticker.Tests
 
             Call(Scroller, "OnMouseEnter", EventArgs.Empty);
             Application.DoEvents();
-            Call(Scroller, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, target.OffSett + 5, 5, 0));
+            Call(Scroller, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, target.Offset + 5, 5, 0));
             Call(Scroller, "OnClick", EventArgs.Empty);
 
             Assert.Equal(new object[] { clickSearch ? (object)search : auction }, _listener.Opened);
@@ -152,7 +152,7 @@ namespace PELNERIX.Ticker.Tests
         {
             Ticker.Run();
             Scroller.ScrollSpeed = ScrollSpeeds.Fast;
-            Scroller.AddMessage(new MessageItem(null, new string('i', 8000)) { OffSett = 1 });
+            Scroller.AddMessage(new MessageItem(null, new string('i', 8000)) { Offset = 1 });
             System.Threading.Thread.Sleep(100);
             Rectangle strip = Scroller.RectangleToScreen(Scroller.ClientRectangle);
             int blank = 0;

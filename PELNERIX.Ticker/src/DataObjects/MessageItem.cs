@@ -60,7 +60,7 @@ namespace PELNERIX.Ticker.DataObjects
                 _icon = value;
             }
         }
-        public int OffSett
+        public int Offset
         {
             get { return _offSet; }
             set { _offSet = value; }

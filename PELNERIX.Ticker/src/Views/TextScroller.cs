@@ -239,12 +239,12 @@ namespace PELNERIX.Ticker.Views
                 {
                     // Offsets of zero or less are ignored, so restarting after an add, remove or
                     // resize continues the row instead of starting it again at the right edge.
-                    xPos = msg.OffSett < xPos && msg.OffSett > 0 ? msg.OffSett : xPos;
+                    xPos = msg.Offset < xPos && msg.Offset > 0 ? msg.Offset : xPos;
                 }
 
                 foreach (MessageItem msg in _messages)
                 {
-                    msg.OffSett = xPos;
+                    msg.Offset = xPos;
                     messageLength = msg.GetDisplayImage(false).Width;
                     xPos += messageLength + 40;
                     _maxMessageLength += messageLength;
@@ -257,7 +257,7 @@ namespace PELNERIX.Ticker.Views
 
         private bool HitTest(Point p, MessageItem msg)
         {
-            Rectangle rect = new Rectangle(msg.OffSett + Location.X, Location.Y, msg.ImageWidth, msg.ImageHeight);
+            Rectangle rect = new Rectangle(msg.Offset + Location.X, Location.Y, msg.ImageWidth, msg.ImageHeight);
             return p.X > rect.X && p.X < rect.Width + rect.X &&
                    p.Y > rect.Y && p.Y < rect.Y + rect.Height;
         }
@@ -294,7 +294,7 @@ namespace PELNERIX.Ticker.Views
                             // it stays clickable.
                             if (!_mouseOver)
                             {
-                                msg.OffSett = msg.OffSett - 1;
+                                msg.Offset = msg.Offset - 1;
                             }
 
                             // A message whose right edge has passed the left edge goes to the back of
@@ -302,25 +302,25 @@ namespace PELNERIX.Ticker.Views
                             // message width. Example: width 300, _maxMessageLength 250, image 100
                             // gives 450. Otherwise it restarts at the row's end; _loopWidth 700 gives
                             // 600.
-                            if (msg.OffSett < imageWidth * -1)
+                            if (msg.Offset < imageWidth * -1)
                             {
                                 if (_loopWidth == ClientRectangle.Width)
                                 {
-                                    msg.OffSett = (_loopWidth + _maxMessageLength) - imageWidth;
+                                    msg.Offset = (_loopWidth + _maxMessageLength) - imageWidth;
                                 }
                                 else
                                 {
-                                    msg.OffSett = _loopWidth - imageWidth;
+                                    msg.Offset = _loopWidth - imageWidth;
                                 }
                             }
 
-                            if (msg.OffSett < ClientRectangle.Width)
+                            if (msg.Offset < ClientRectangle.Width)
                             {
                                 if (_mouseOver) 
                                 {
                                     highLight = HitTest(_mousePos, msg);
                                 }
-                                graphics.DrawImage(msg.GetDisplayImage(highLight), new Point(msg.OffSett, 0));
+                                graphics.DrawImage(msg.GetDisplayImage(highLight), new Point(msg.Offset, 0));
                             }
 
                             // Leaving early lets Stop, which waits for this thread to end, return
